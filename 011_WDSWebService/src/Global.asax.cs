@@ -1,0 +1,41 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+
+namespace WDSWebService {
+	/// <summary>
+	/// Summary description for Global.
+	/// </summary>
+	public partial class Global : System.Web.HttpApplication {
+		private IContainer components = null;
+
+		public Global() {
+			InitializeComponent();
+		}
+
+		protected void Application_Start(Object sender, EventArgs e) {
+		}
+
+		protected void Session_Start(Object sender, EventArgs e) {
+		}
+
+		protected void Application_BeginRequest(Object sender, EventArgs e) {
+		}
+
+		protected void Application_EndRequest(Object sender, EventArgs e) {
+		}
+
+		protected void Application_AuthenticateRequest(Object sender, EventArgs e) {
+		}
+
+		protected void Application_Error(Object sender, EventArgs e) {
+		}
+
+		protected void Session_End(Object sender, EventArgs e) {
+		}
+
+		protected void Application_End(Object sender, EventArgs e) {
+		}
+	}
+}
