@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using PELVAVIO.Common.DataAccess;
 using System.Security.Cryptography;
 
 //权限相关的数据访问层

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using PELVAVIO.Common.DataAccess;
 
 //角色相关的数据访问层
 namespace PELVAVIO.Common.UserSystem

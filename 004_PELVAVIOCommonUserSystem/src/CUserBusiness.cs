@@ -144,9 +144,9 @@ namespace PELVAVIO.Common.UserSystem
             COrganizeBusiness OrganizeBusinessObj = new COrganizeBusiness();
             try
             {
-                // The filter matches other users with an empty UserName, not users with the same
-                // login name. Yet the method still returns the SameLoginName code.
-                DataRow[] DataRowUserName = ReadUserList().Select("UserID <> " + UserObj.UserID + " AND UserName = ''");
+                // Another user with the same login name refuses the change.
+                DataRow[] DataRowUserName = ReadUserList().Select("UserID <> " + UserObj.UserID +
+                    " AND LoginName = '" + EscapeFilterValue(UserObj.LoginName) + "'");
                 if (DataRowUserName.Length != 0)
                 {
                     return Convert.ToInt32(enumUserSystemPrompt.SameLoginName);

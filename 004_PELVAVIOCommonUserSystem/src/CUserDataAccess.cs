@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using PELVAVIO.Common.DataAccess;
 
 namespace PELVAVIO.Common.UserSystem{
 	/// <summary>

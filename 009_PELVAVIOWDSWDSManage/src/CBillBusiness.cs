@@ -127,7 +127,7 @@ namespace PELVAVIO.WDS.WDSManage
 					BillDA.InsertBillDetail(BillDetailObj);
 
 					//修改订单状态
-					OrderBusiness.ModifyOrderStatus(BillDetailObj.OrderID, Convert.ToInt32(enumOrderStatus.HaveBilled));
+					OrderBusiness.ModifyOrderStatus(BillDetailObj.OrderID, Convert.ToInt32(enumOrderStatus.Billed));
 
 					//释放餐桌
 					structOrder OrderObj = OrderBusiness.ReadOrderDetailByOrderID(BillDetailObj.OrderID);
@@ -141,7 +141,7 @@ namespace PELVAVIO.WDS.WDSManage
 					if (TableObj.CurrentOrderID != 0)
 					{
 						OrderObj = OrderBusiness.ReadOrderDetailByOrderID(BillDetailObj.OrderID);
-						if (OrderObj.OrderStatus.OrderStatusID == Convert.ToInt32(enumOrderStatus.HaveBilled))			//原订单已结帐
+						if (OrderObj.OrderStatus.OrderStatusID == Convert.ToInt32(enumOrderStatus.Billed))			//原订单已结帐
 						{
 							// The table is freed and its current order cleared only when the order
 							// that was just billed reads back as billed.

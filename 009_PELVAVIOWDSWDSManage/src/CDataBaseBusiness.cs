@@ -33,7 +33,7 @@ namespace PELVAVIO.WDS.WDSManage
 				// instead of Windows login.
 				sqlServer.Connect(strServerName, "sa", strPassword);
 				sqlBak.Action = SQLDMO.SQLDMO_BACKUP_TYPE.SQLDMOBackup_Database;
-				sqlBak.Database = "WDS";
+				sqlBak.Database = "Lorlanix";
 				// The backup is written to a fixed file on the server's C: drive.
 				sqlBak.Files = "c:\\WDS.bak";
 				sqlBak.BackupSetName = "WDS";
@@ -72,7 +72,7 @@ namespace PELVAVIO.WDS.WDSManage
 				sqlServer.LoginSecure = false;
 				sqlServer.Connect(strServerName, "sa", strPassword);
 				sqlRes.Action = SQLDMO.SQLDMO_RESTORE_TYPE.SQLDMORestore_Database;
-                sqlRes.Database = "WDS";
+                sqlRes.Database = "Lorlanix";
                 sqlRes.Files = "c:\\WDS.bak";
                 // Restores the first backup set in the file, which is the only one because backups
                 // initialize the file.

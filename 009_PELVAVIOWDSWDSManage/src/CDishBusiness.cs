@@ -280,7 +280,7 @@ namespace PELVAVIO.WDS.WDSManage
 		internal void FullDish(int nDishID)
 		{
 			CDishDataAccess DishDA = new CDishDataAccess();
-			DishDA.UpdateDishStatus(nDishID, Convert.ToInt32(enumDishStatus.Full));
+			DishDA.UpdateDishStatus(nDishID, Convert.ToInt32(enumDishStatus.Normal));
 		}
 		#endregion
 	}

@@ -215,7 +215,7 @@ namespace PELVAVIO.WDS.WDSManage
                 // Opening the table and linking it to the new order happen before any dish is
                 // saved, so a failure in the dish loop leaves the table open with this order ID.
                 CTableBusiness objCTableBusiness = new CTableBusiness();
-                objCTableBusiness.ModifyTableStatus(OrderObj.TableID, enumTableStatus.开台);
+                objCTableBusiness.ModifyTableStatus(OrderObj.TableID, enumTableStatus.Full);
                 objCTableBusiness.SetTableOrder(OrderObj.TableID, nOrderID);
 
                 for (int i = 0; i < DataTableOrderDetail.Rows.Count; i++)
@@ -313,7 +313,7 @@ namespace PELVAVIO.WDS.WDSManage
         {
             COrderBusiness objCOrderBusiness = new COrderBusiness();
             // Settling an order only changes its status; the table is not touched here.
-            objCOrderBusiness.ModifyOrderStatus(nOrderID,Convert.ToInt32(enumOrderStatus.结账));
+            objCOrderBusiness.ModifyOrderStatus(nOrderID,Convert.ToInt32(enumOrderStatus.Billed));
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace PELVAVIO.WDS.WDSManage
             // Only for the table type 活动桌 is the order time reset to now when the order moves. The
             // order is moved before the table is read.
             if (objCTableBussiness.ReadTableDetail(nTableID).
-                TableType == enumTableType.活动桌)
+                TableType == enumTableType.Cabby)
             {
                 ModifyOrderTime(nOrderID);
             }
@@ -366,7 +366,7 @@ namespace PELVAVIO.WDS.WDSManage
         internal void ServingOrder(int nOrderDetailID)
         {
             COrderDataAccess objCOrderDataAccess = new COrderDataAccess();
-            objCOrderDataAccess.UpdateOrderDetailStatus(nOrderDetailID, Convert.ToInt32(enumOrderDetailStatus.已上菜));
+            objCOrderDataAccess.UpdateOrderDetailStatus(nOrderDetailID, Convert.ToInt32(enumOrderDetailStatus.Completed));
         }
 
         /// <summary>
@@ -378,7 +378,7 @@ namespace PELVAVIO.WDS.WDSManage
             COrderDataAccess objCOrderDataAccess = new COrderDataAccess();
             // The status is set to 退菜 first, then the data layer's own return step runs for the
             // same dish row.
-            objCOrderDataAccess.UpdateOrderDetailStatus(nOrderDetailID,Convert.ToInt32(enumOrderDetailStatus.退菜));
+            objCOrderDataAccess.UpdateOrderDetailStatus(nOrderDetailID,Convert.ToInt32(enumOrderDetailStatus.Untreat));
             objCOrderDataAccess.UntreadOrderDetail(nOrderDetailID);
         }
 
@@ -514,7 +514,7 @@ namespace PELVAVIO.WDS.WDSManage
                         for (int q = 0; q < printDateTable.Rows.Count; q++)
                         {
                             if (Convert.ToInt32(printDateTable.Rows[q]["OrderDetailStatusID"]) ==
-                                Convert.ToInt32(enumOrderDetailStatus.等待备菜))
+                                Convert.ToInt32(enumOrderDetailStatus.Prepared))
                             {
                                 nOrderDetailStatus++;
                             }
@@ -543,7 +543,7 @@ namespace PELVAVIO.WDS.WDSManage
         /// </summary>
         internal bool AddNewOrder(structOrder OrderObj, DataTable DataTableOrderDetail)
         {
-            OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.下单);
+            OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.Ordered);
 
             int nOrderID = AddOrder(OrderObj, DataTableOrderDetail);
             // Must match the code format built in AddOrder, because the slips are printed with
@@ -565,7 +565,7 @@ namespace PELVAVIO.WDS.WDSManage
             // hold status, and the new ID is not handed back to the caller.
             if (OrderObj.OrderID == 0)
             {
-                OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.暂存);
+                OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.Ordering);
    
                 AddOrder(OrderObj, DataTableOrderDetail);
             }
@@ -603,7 +603,7 @@ namespace PELVAVIO.WDS.WDSManage
 
         internal bool DelayToPrint(structOrder OrderObj, DataTable DataTableOrderDetail)
         {
-            OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.下单);
+            OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.Ordered);
 
             // ModifyOrder only inserts dish rows and never deletes any, so rows already stored for
             // this order are kept next to the ones passed in.
@@ -631,7 +631,7 @@ namespace PELVAVIO.WDS.WDSManage
         {
             // Hurrying saves the order with the hurry status and prints kitchen slips only; no
             // customer slip is printed.
-            OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.催菜);
+            OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.Hastened);
 
             ModifyOrder(OrderObj, DataTableOrderDetail);
 

@@ -222,7 +222,7 @@ namespace PELVAVIO.WDS.WDSManage
         {
             // Status is reset before the order link is cleared; the two calls are separate and not
             // atomic.
-            ModifyTableStatus(nTableID, enumTableStatus.NOT_ARRANGED);
+            ModifyTableStatus(nTableID, enumTableStatus.Free);
             CTableDataAccess TableDataAccess = new CTableDataAccess();
             // UndefineNumber stands for "no current order".
             TableDataAccess.SetTableOrder(nTableID, CCommonDeclare.UndefineNumber);
@@ -245,7 +245,7 @@ namespace PELVAVIO.WDS.WDSManage
         {
             // Only the status changes here; the order link is set separately through
             // SetTableOrder.
-            ModifyTableStatus(nTableID, enumTableStatus.ARRANGED);
+            ModifyTableStatus(nTableID, enumTableStatus.Full);
 
         }
         #region 台位区域

@@ -664,9 +664,9 @@ namespace PELVAVIO.WDS.WDSManage
         public void CompleteServing(int nOrderID)
         {
             COrderBusiness OrderBiz = new COrderBusiness();
-            // Marking serving complete is only a status change to enumOrderStatus.Serving, stored
+            // Marking serving complete is only a status change to enumOrderStatus.Billing, stored
             // as its int value.
-            OrderBiz.ModifyOrderStatus(nOrderID, (int)enumOrderStatus.Serving);
+            OrderBiz.ModifyOrderStatus(nOrderID, (int)enumOrderStatus.Billing);
         }
 
         /// <summary>

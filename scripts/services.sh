@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# Installs what WDS needs from Debian's packages and starts its services on this machine:
+# MariaDB (standing in for SQL Server 2000) with the sa login. Safe to run again.
+set -e
+SA_PASSWORD=${WDS_SA_PASSWORD:-wds}
+PACKAGES="mono-complete mariadb-server"
+missing=""
+for p in $PACKAGES; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
+if [ -n "$missing" ]; then
+	apt-get update -q
+	DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
+fi
+
+if ! mysqladmin ping >/dev/null 2>&1; then
+	mkdir -p /run/mysqld && chown mysql /run/mysqld
+	(setsid mysqld_safe >/tmp/wds-mysqld.log 2>&1 &)
+	for i in $(seq 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
+fi
+mysql -e "CREATE USER IF NOT EXISTS 'sa'@'localhost' IDENTIFIED BY '$SA_PASSWORD';
+	CREATE USER IF NOT EXISTS 'sa'@'%' IDENTIFIED BY '$SA_PASSWORD';
+	GRANT ALL ON *.* TO 'sa'@'localhost' WITH GRANT OPTION; GRANT ALL ON *.* TO 'sa'@'%' WITH GRANT OPTION;"
