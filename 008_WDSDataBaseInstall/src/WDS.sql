@@ -239,3 +239,527 @@ BEGIN
 END;;
 
 DELIMITER ;
+
+-- ====================================================================
+-- 区域、台位 (009 CTableDataAccess)
+-- ====================================================================
+CREATE TABLE Area (
+	AreaID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	AreaName varchar(50) NOT NULL,
+	UserArea tinyint(1) NOT NULL DEFAULT 1
+);
+INSERT INTO Area VALUES (1, '大厅', 1), (2, '包厢区', 1);
+
+CREATE TABLE TableType (
+	TableTypeID int NOT NULL PRIMARY KEY,
+	TableTypeName varchar(20) NOT NULL
+);
+INSERT INTO TableType VALUES (1, '大厅'), (2, '包厢');
+
+CREATE TABLE TableStatus (
+	TableStatusID int NOT NULL PRIMARY KEY,
+	TableStatusName varchar(20) NOT NULL
+);
+INSERT INTO TableStatus VALUES (1, '空闲'), (2, '预订'), (3, '就餐');
+
+CREATE TABLE Tables (
+	TableID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	TableName varchar(50) NOT NULL,
+	PersonLimit int NOT NULL DEFAULT 0,
+	TableTypeID int NOT NULL DEFAULT 1,
+	TableStatusID int NOT NULL DEFAULT 1,
+	AreaID int NOT NULL,
+	CurrentOrderID int NOT NULL DEFAULT 0
+);
+INSERT INTO Tables (TableID, TableName, PersonLimit, TableTypeID, AreaID) VALUES
+	(1, '101', 4, 1, 1), (2, '102', 4, 1, 1), (3, '103', 6, 1, 1), (4, '104', 8, 1, 1),
+	(5, '牡丹厅', 10, 2, 2), (6, '芙蓉厅', 12, 2, 2);
+
+-- ====================================================================
+-- 菜肴类别、菜肴 (009 CDishClassDataAccess, CDishDataAccess)
+-- ====================================================================
+CREATE TABLE Balance (
+	BalanceID int NOT NULL PRIMARY KEY,
+	BalanceName varchar(20) NOT NULL
+);
+INSERT INTO Balance VALUES (1, '酒水'), (2, '厨房');
+
+-- 顶层类别的 ParentID 为 -1 (CCommonDeclare.TopClass)
+CREATE TABLE DishClass (
+	DishClassID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	DishClassName varchar(50) NOT NULL,
+	ParentID int NOT NULL DEFAULT -1,
+	Abate int NOT NULL DEFAULT 0,
+	BalanceID int NOT NULL DEFAULT 2
+);
+INSERT INTO DishClass VALUES (1, '热菜', -1, 1, 2), (2, '川菜', 1, 1, 2), (3, '酒水', -1, 0, 1), (4, '啤酒', 3, 0, 1);
+
+CREATE TABLE DishUnit (
+	DishUnitID int NOT NULL PRIMARY KEY,
+	DishUnitName varchar(10) NOT NULL
+);
+INSERT INTO DishUnit VALUES (1, '份'), (2, '例'), (3, '盘'), (4, '只'), (5, '斤'), (6, '瓶'), (7, '杯'), (8, '位');
+
+CREATE TABLE DishStatus (
+	DishStatusID int NOT NULL PRIMARY KEY,
+	DishStatusName varchar(20) NOT NULL
+);
+INSERT INTO DishStatus VALUES (1, '正常'), (2, '沽清'), (3, '时价');
+
+CREATE TABLE Dish (
+	DishID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	DishCode int NOT NULL,
+	DishName varchar(50) NOT NULL,
+	DishPY varchar(20) NOT NULL DEFAULT '',
+	DishPrice decimal(19,4) NOT NULL DEFAULT 0,
+	DishDescription varchar(200) NOT NULL DEFAULT '',
+	DishUnitID int NOT NULL DEFAULT 1,
+	DishClassID int NOT NULL,
+	DishStatusID int NOT NULL DEFAULT 1,
+	Specification tinyint(1) NOT NULL DEFAULT 0,
+	Abate tinyint(1) NOT NULL DEFAULT 1
+);
+INSERT INTO Dish (DishID, DishCode, DishName, DishPY, DishPrice, DishUnitID, DishClassID, Specification, Abate) VALUES
+	(1, 101, '宫保鸡丁', 'GBJD', 28, 3, 2, 1, 1), (2, 102, '水煮鱼', 'SZY', 48, 3, 2, 0, 1),
+	(3, 301, '青岛啤酒', 'QDPJ', 8, 6, 4, 0, 0);
+
+-- ID 1 “无”不能修改（打印时不打出）
+CREATE TABLE DishCookType (
+	DishCookTypeID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	DishCookTypeName varchar(20) NOT NULL,
+	CannotBeModify tinyint(1) NOT NULL DEFAULT 0
+);
+INSERT INTO DishCookType VALUES (1, '无', 1), (2, '清蒸', 0), (3, '红烧', 0);
+
+CREATE TABLE DishTaste (
+	DishTasteID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	DishTasteName varchar(20) NOT NULL,
+	CannotBeModify tinyint(1) NOT NULL DEFAULT 0
+);
+INSERT INTO DishTaste VALUES (1, '无', 1), (2, '微辣', 0), (3, '不辣', 0);
+
+-- ====================================================================
+-- 打印机 (009 CPrinterDataAccess)；PrinterName 是 Web 服务器上的打印机名称
+-- ====================================================================
+CREATE TABLE Printer (
+	PrinterID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	PrinterName varchar(100) NOT NULL,
+	PrinterIP varchar(15) NULL
+);
+
+CREATE TABLE Printer_DishClass (
+	DishClassID int NOT NULL,
+	PrinterID int NOT NULL,
+	PRIMARY KEY (DishClassID, PrinterID)
+);
+
+CREATE TABLE Printer_Area (
+	PrinterID int NOT NULL,
+	AreaID int NOT NULL,
+	PRIMARY KEY (PrinterID, AreaID)
+);
+
+-- ====================================================================
+-- 付款方式、特殊费用、班次 (009 CBillDataAccess)
+-- ====================================================================
+-- Abate 为折扣百分比，100 表示不打折
+CREATE TABLE PayMethod (
+	PayMethodID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	PayMethodName varchar(20) NOT NULL,
+	Abate int NOT NULL DEFAULT 100
+);
+INSERT INTO PayMethod VALUES (1, '现金', 100);
+
+CREATE TABLE SpecialPayType (
+	SpecialPayTypeID int NOT NULL PRIMARY KEY,
+	SpecialPayTypeName varchar(20) NOT NULL
+);
+INSERT INTO SpecialPayType VALUES (1, '按时收费'), (2, '按场收费');
+
+CREATE TABLE SpecialPay (
+	SpecialPayID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	SpecialPayPrice decimal(19,4) NOT NULL DEFAULT 0,
+	FreeLimit decimal(19,4) NOT NULL DEFAULT 0,
+	SpecialPayTypeID int NOT NULL,
+	TableID int NULL,
+	Present varchar(200) NULL
+);
+
+-- 班次编号 1..4 对应 enumAnnulus；结束时间早于 6:00 表示次日
+CREATE TABLE Annulus (
+	AnnulusID int NOT NULL PRIMARY KEY,
+	AnnulusName varchar(20) NOT NULL,
+	BeginTime varchar(5) NOT NULL,
+	EndTime varchar(5) NOT NULL
+);
+INSERT INTO Annulus VALUES (1, '早市', '6:00', '11:00'), (2, '午市', '11:00', '17:00'),
+	(3, '晚市', '17:00', '22:00'), (4, '夜宵', '22:00', '2:00');
+
+DELIMITER ;;
+
+CREATE PROCEDURE AreaInsert(pAreaName varchar(50), pUserArea int)
+BEGIN
+	INSERT INTO Area (AreaName, UserArea) VALUES (pAreaName, pUserArea);
+	SELECT LAST_INSERT_ID();
+END;;
+
+-- pUserArea 为 1 时只返回营业区域
+CREATE PROCEDURE AreaSelect(pAreaID int, pUserArea int)
+BEGIN
+	SELECT AreaID, AreaName, UserArea FROM Area
+		WHERE (pAreaID = 0 OR AreaID = pAreaID) AND (pUserArea = 0 OR UserArea = 1)
+		ORDER BY AreaID;
+END;;
+
+CREATE PROCEDURE AreaUpdate(pAreaID int, pAreaName varchar(50), pUserArea int)
+BEGIN
+	UPDATE Area SET AreaName = pAreaName, UserArea = pUserArea WHERE AreaID = pAreaID;
+END;;
+
+CREATE PROCEDURE AreaDelete(pAreaID int)
+BEGIN
+	DELETE FROM Printer_Area WHERE AreaID = pAreaID;
+	DELETE FROM Area WHERE AreaID = pAreaID;
+END;;
+
+CREATE PROCEDURE TableInsert(pTableName varchar(50), pPersonLimit int, pTableTypeID int, pAreaID int)
+BEGIN
+	INSERT INTO Tables (TableName, PersonLimit, TableTypeID, AreaID) VALUES (pTableName, pPersonLimit, pTableTypeID, pAreaID);
+	SELECT LAST_INSERT_ID();
+END;;
+
+CREATE PROCEDURE TableUpdate(pTableID int, pTableName varchar(50), pPersonLimit int, pTableTypeID int, pAreaID int)
+BEGIN
+	UPDATE Tables SET TableName = pTableName, PersonLimit = pPersonLimit, TableTypeID = pTableTypeID, AreaID = pAreaID
+		WHERE TableID = pTableID;
+END;;
+
+CREATE PROCEDURE TableDelete(pTableID int)
+BEGIN
+	DELETE FROM Tables WHERE TableID = pTableID;
+END;;
+
+-- TableCode 即台位编号 (CTableBusiness.ReadTableDetail)
+CREATE PROCEDURE TableSelect(pTableID int, pTableStatusID int, pAreaID int)
+BEGIN
+	SELECT t.TableID, CAST(t.TableID AS char) AS TableCode, t.TableName, t.PersonLimit,
+		t.TableTypeID, tt.TableTypeName, t.TableStatusID, ts.TableStatusName,
+		t.AreaID, a.AreaName, t.CurrentOrderID
+		FROM Tables t
+		LEFT JOIN TableType tt ON tt.TableTypeID = t.TableTypeID
+		LEFT JOIN TableStatus ts ON ts.TableStatusID = t.TableStatusID
+		LEFT JOIN Area a ON a.AreaID = t.AreaID
+		WHERE (pTableID = 0 OR t.TableID = pTableID) AND (pTableStatusID = 0 OR t.TableStatusID = pTableStatusID)
+			AND (pAreaID = 0 OR t.AreaID = pAreaID)
+		ORDER BY t.TableID;
+END;;
+
+CREATE PROCEDURE TableClientSelect(pTableStatusID int, pAreaID int)
+BEGIN
+	SELECT TableID, TableName, PersonLimit, TableStatusID, TableTypeID, AreaID, CurrentOrderID
+		FROM Tables
+		WHERE (pTableStatusID = 0 OR TableStatusID = pTableStatusID) AND (pAreaID = 0 OR AreaID = pAreaID)
+		ORDER BY TableID;
+END;;
+
+CREATE PROCEDURE TableStatusUpdate(pTableID int, pTableStatusID int)
+BEGIN
+	UPDATE Tables SET TableStatusID = pTableStatusID WHERE TableID = pTableID;
+END;;
+
+CREATE PROCEDURE TableTypeSelect(pTableTypeID int)
+BEGIN
+	SELECT TableTypeID, TableTypeName FROM TableType WHERE pTableTypeID = 0 OR TableTypeID = pTableTypeID;
+END;;
+
+CREATE PROCEDURE TableStatusSelect(pTableStatusID int)
+BEGIN
+	SELECT TableStatusID, TableStatusName FROM TableStatus WHERE pTableStatusID = 0 OR TableStatusID = pTableStatusID;
+END;;
+
+-- pOrderID 为 0 表示台位没有当前订单
+CREATE PROCEDURE SetTableOrder(pTableID int, pOrderID int)
+BEGIN
+	UPDATE Tables SET CurrentOrderID = pOrderID WHERE TableID = pTableID;
+END;;
+
+CREATE PROCEDURE BalanceSelect()
+BEGIN
+	SELECT BalanceID, BalanceName FROM Balance;
+END;;
+
+CREATE PROCEDURE DishClassInsert(pDishClassName varchar(50), pParentID int, pAbate int, pBalanceID int)
+BEGIN
+	INSERT INTO DishClass (DishClassName, ParentID, Abate, BalanceID) VALUES (pDishClassName, pParentID, pAbate, pBalanceID);
+	SELECT LAST_INSERT_ID();
+END;;
+
+CREATE PROCEDURE DishClassUpdate(pDishClassID int, pDishClassName varchar(50), pParentID int, pAbate int, pBalanceID int)
+BEGIN
+	UPDATE DishClass SET DishClassName = pDishClassName, ParentID = pParentID, Abate = pAbate, BalanceID = pBalanceID
+		WHERE DishClassID = pDishClassID;
+END;;
+
+CREATE PROCEDURE DishClassSelect(pDishClassID int, pParentID int)
+BEGIN
+	SELECT c.DishClassID, c.DishClassName, c.ParentID, c.Abate, c.BalanceID, b.BalanceName
+		FROM DishClass c LEFT JOIN Balance b ON b.BalanceID = c.BalanceID
+		WHERE (pDishClassID = 0 OR c.DishClassID = pDishClassID) AND (pParentID = 0 OR c.ParentID = pParentID)
+		ORDER BY c.DishClassID;
+END;;
+
+-- 按编号删除时连同其子类别及子类别的菜肴；按上级删除时删除其下的类别
+CREATE PROCEDURE DishClassDelete(pDishClassID int, pParentID int)
+BEGIN
+	IF pDishClassID <> 0 THEN
+		DELETE FROM Dish WHERE DishClassID IN (SELECT DishClassID FROM DishClass WHERE ParentID = pDishClassID);
+		DELETE FROM Printer_DishClass WHERE DishClassID IN (SELECT DishClassID FROM DishClass WHERE ParentID = pDishClassID);
+		DELETE FROM DishClass WHERE ParentID = pDishClassID;
+		DELETE FROM Printer_DishClass WHERE DishClassID = pDishClassID;
+		DELETE FROM DishClass WHERE DishClassID = pDishClassID;
+	ELSEIF pParentID <> 0 THEN
+		DELETE FROM Printer_DishClass WHERE DishClassID IN (SELECT DishClassID FROM DishClass WHERE ParentID = pParentID);
+		DELETE FROM DishClass WHERE ParentID = pParentID;
+	END IF;
+END;;
+
+CREATE PROCEDURE DishSelect(pDishID int, pDishClassID int)
+BEGIN
+	SELECT d.DishID, d.DishCode, d.DishName, d.DishPY, d.DishPrice, d.DishDescription,
+		d.DishClassID, c.DishClassName, d.DishUnitID, u.DishUnitName, d.DishStatusID, s.DishStatusName,
+		d.Specification, d.Abate
+		FROM Dish d
+		LEFT JOIN DishClass c ON c.DishClassID = d.DishClassID
+		LEFT JOIN DishUnit u ON u.DishUnitID = d.DishUnitID
+		LEFT JOIN DishStatus s ON s.DishStatusID = d.DishStatusID
+		WHERE (pDishID = 0 OR d.DishID = pDishID) AND (pDishClassID = 0 OR d.DishClassID = pDishClassID)
+		ORDER BY d.DishCode;
+END;;
+
+CREATE PROCEDURE DishInsert(pDishCode int, pDishName varchar(50), pDishDescription varchar(200), pDishPY varchar(20),
+	pDishPrice decimal(19,4), pDishUnitID int, pDishClassID int, pSpecification int, pAbate int)
+BEGIN
+	INSERT INTO Dish (DishCode, DishName, DishDescription, DishPY, DishPrice, DishUnitID, DishClassID, Specification, Abate)
+		VALUES (pDishCode, pDishName, pDishDescription, pDishPY, pDishPrice, pDishUnitID, pDishClassID, pSpecification, pAbate);
+	SELECT LAST_INSERT_ID();
+END;;
+
+CREATE PROCEDURE DishUpdate(pDishID int, pDishCode int, pDishName varchar(50), pDishDescription varchar(200), pDishPY varchar(20),
+	pDishPrice decimal(19,4), pDishUnitID int, pDishClassID int, pSpecification int, pAbate int)
+BEGIN
+	UPDATE Dish SET DishCode = pDishCode, DishName = pDishName, DishDescription = pDishDescription, DishPY = pDishPY,
+		DishPrice = pDishPrice, DishUnitID = pDishUnitID, DishClassID = pDishClassID, Specification = pSpecification,
+		Abate = pAbate
+		WHERE DishID = pDishID;
+END;;
+
+CREATE PROCEDURE DishDelete(pDishID int)
+BEGIN
+	DELETE FROM Dish WHERE DishID = pDishID;
+END;;
+
+CREATE PROCEDURE DishStatusUpdate(pDishID int, pDishStatusID int)
+BEGIN
+	UPDATE Dish SET DishStatusID = pDishStatusID WHERE DishID = pDishID;
+END;;
+
+-- PDA 下载的菜单
+CREATE PROCEDURE DishClientSelect()
+BEGIN
+	SELECT d.DishID, d.DishCode, d.DishName, d.DishPY, d.DishPrice, d.DishClassID, d.DishStatusID, u.DishUnitName
+		FROM Dish d LEFT JOIN DishUnit u ON u.DishUnitID = d.DishUnitID
+		ORDER BY d.DishCode;
+END;;
+
+CREATE PROCEDURE DishUnitSelect(pDishUnitID int)
+BEGIN
+	SELECT DishUnitID, DishUnitName FROM DishUnit WHERE pDishUnitID = 0 OR DishUnitID = pDishUnitID;
+END;;
+
+CREATE PROCEDURE DishCookTypeSelect(pDishCookTypeID int)
+BEGIN
+	SELECT DishCookTypeID, DishCookTypeName, CannotBeModify FROM DishCookType
+		WHERE pDishCookTypeID = 0 OR DishCookTypeID = pDishCookTypeID ORDER BY DishCookTypeID;
+END;;
+
+CREATE PROCEDURE DishCookTypeInsert(pDishCookTypeName varchar(20))
+BEGIN
+	INSERT INTO DishCookType (DishCookTypeName) VALUES (pDishCookTypeName);
+END;;
+
+CREATE PROCEDURE DishCookTypeUpdate(pDishCookTypeID int, pDishCookTypeName varchar(20))
+BEGIN
+	UPDATE DishCookType SET DishCookTypeName = pDishCookTypeName WHERE DishCookTypeID = pDishCookTypeID AND CannotBeModify = 0;
+END;;
+
+CREATE PROCEDURE DishCookTypeDelete(pDishCookTypeID int)
+BEGIN
+	DELETE FROM DishCookType WHERE DishCookTypeID = pDishCookTypeID AND CannotBeModify = 0;
+END;;
+
+CREATE PROCEDURE DishTasteSelect(pDishTasteID int)
+BEGIN
+	SELECT DishTasteID, DishTasteName, CannotBeModify FROM DishTaste
+		WHERE pDishTasteID = 0 OR DishTasteID = pDishTasteID ORDER BY DishTasteID;
+END;;
+
+CREATE PROCEDURE DishTasteInsert(pDishTasteName varchar(20))
+BEGIN
+	INSERT INTO DishTaste (DishTasteName) VALUES (pDishTasteName);
+END;;
+
+CREATE PROCEDURE DishTasteUpdate(pDishTasteID int, pDishTasteName varchar(20))
+BEGIN
+	UPDATE DishTaste SET DishTasteName = pDishTasteName WHERE DishTasteID = pDishTasteID AND CannotBeModify = 0;
+END;;
+
+CREATE PROCEDURE DishTasteDelete(pDishTasteID int)
+BEGIN
+	DELETE FROM DishTaste WHERE DishTasteID = pDishTasteID AND CannotBeModify = 0;
+END;;
+
+CREATE PROCEDURE PrinterInsert(pPrinterName varchar(100), pPrinterIP varchar(15))
+BEGIN
+	INSERT INTO Printer (PrinterName, PrinterIP) VALUES (pPrinterName, pPrinterIP);
+	SELECT LAST_INSERT_ID();
+END;;
+
+CREATE PROCEDURE PrinterUpdate(pPrinterID int, pPrinterName varchar(100), pPrinterIP varchar(15))
+BEGIN
+	UPDATE Printer SET PrinterName = pPrinterName, PrinterIP = pPrinterIP WHERE PrinterID = pPrinterID;
+END;;
+
+CREATE PROCEDURE PrinterSelect(pPrinterID int)
+BEGIN
+	SELECT PrinterID, PrinterName, PrinterIP FROM Printer WHERE pPrinterID = 0 OR PrinterID = pPrinterID ORDER BY PrinterID;
+END;;
+
+CREATE PROCEDURE PrinterDelete(pPrinterID int)
+BEGIN
+	DELETE FROM Printer_DishClass WHERE PrinterID = pPrinterID;
+	DELETE FROM Printer_Area WHERE PrinterID = pPrinterID;
+	DELETE FROM Printer WHERE PrinterID = pPrinterID;
+END;;
+
+CREATE PROCEDURE Printer_DishClassInsert(pDishClassID int, pPrinterID int)
+BEGIN
+	INSERT IGNORE INTO Printer_DishClass (DishClassID, PrinterID) VALUES (pDishClassID, pPrinterID);
+END;;
+
+-- 打印机为 0 时删除该类别的全部打印机
+CREATE PROCEDURE Printer_DishClassDelete(pDishClassID int, pPrinterID int)
+BEGIN
+	DELETE FROM Printer_DishClass WHERE DishClassID = pDishClassID AND (pPrinterID = 0 OR PrinterID = pPrinterID);
+END;;
+
+CREATE PROCEDURE Printer_DishClassSelect(pDishClassID int, pPrinterID int)
+BEGIN
+	SELECT pc.DishClassID, c.DishClassName, pc.PrinterID, p.PrinterName
+		FROM Printer_DishClass pc
+		JOIN Printer p ON p.PrinterID = pc.PrinterID
+		LEFT JOIN DishClass c ON c.DishClassID = pc.DishClassID
+		WHERE (pDishClassID = 0 OR pc.DishClassID = pDishClassID) AND (pPrinterID = 0 OR pc.PrinterID = pPrinterID);
+END;;
+
+CREATE PROCEDURE Printer_AreaInsert(pPrinterID int, pAreaID int)
+BEGIN
+	INSERT IGNORE INTO Printer_Area (PrinterID, AreaID) VALUES (pPrinterID, pAreaID);
+END;;
+
+-- 区域为 0 时删除该打印机的全部区域
+CREATE PROCEDURE Printer_AreaDelete(pPrinterID int, pAreaID int)
+BEGIN
+	DELETE FROM Printer_Area WHERE PrinterID = pPrinterID AND (pAreaID = 0 OR AreaID = pAreaID);
+END;;
+
+CREATE PROCEDURE Printer_AreaSelect(pPrinterID int, pAreaID int)
+BEGIN
+	SELECT pa.PrinterID, p.PrinterName, pa.AreaID, a.AreaName
+		FROM Printer_Area pa
+		JOIN Printer p ON p.PrinterID = pa.PrinterID
+		JOIN Area a ON a.AreaID = pa.AreaID
+		WHERE (pPrinterID = 0 OR pa.PrinterID = pPrinterID) AND (pAreaID = 0 OR pa.AreaID = pAreaID);
+END;;
+
+CREATE PROCEDURE PayMethodSelect(pPayMethodID int)
+BEGIN
+	SELECT PayMethodID, PayMethodName, Abate FROM PayMethod WHERE pPayMethodID = 0 OR PayMethodID = pPayMethodID ORDER BY PayMethodID;
+END;;
+
+CREATE PROCEDURE PayMethodInsert(pPayMethodName varchar(20), pAbate int)
+BEGIN
+	INSERT INTO PayMethod (PayMethodName, Abate) VALUES (pPayMethodName, pAbate);
+END;;
+
+CREATE PROCEDURE PayMethodUpdate(pPayMethodID int, pPayMethodName varchar(20), pAbate int)
+BEGIN
+	UPDATE PayMethod SET PayMethodName = pPayMethodName, Abate = pAbate WHERE PayMethodID = pPayMethodID;
+END;;
+
+CREATE PROCEDURE PayMethodDelete(pPayMethodID int)
+BEGIN
+	DELETE FROM PayMethod WHERE PayMethodID = pPayMethodID;
+END;;
+
+CREATE PROCEDURE SpecialPayTypeSelect(pSpecialPayTypeID int)
+BEGIN
+	SELECT SpecialPayTypeID, SpecialPayTypeName FROM SpecialPayType WHERE pSpecialPayTypeID = 0 OR SpecialPayTypeID = pSpecialPayTypeID;
+END;;
+
+CREATE PROCEDURE SpecialPayInsert(pSpecialPayPrice decimal(19,4), pFreeLimit decimal(19,4), pSpecialPayTypeID int,
+	pTableID int, pPresent varchar(200))
+BEGIN
+	INSERT INTO SpecialPay (SpecialPayPrice, FreeLimit, SpecialPayTypeID, TableID, Present)
+		VALUES (pSpecialPayPrice, pFreeLimit, pSpecialPayTypeID, pTableID, pPresent);
+	SELECT LAST_INSERT_ID();
+END;;
+
+CREATE PROCEDURE SpecialPayUpdate(pSpecialPayID int, pSpecialPayPrice decimal(19,4), pFreeLimit decimal(19,4),
+	pSpecialPayTypeID int, pTableID int, pPresent varchar(200))
+BEGIN
+	UPDATE SpecialPay SET SpecialPayPrice = pSpecialPayPrice, FreeLimit = pFreeLimit, SpecialPayTypeID = pSpecialPayTypeID,
+		TableID = pTableID, Present = pPresent
+		WHERE SpecialPayID = pSpecialPayID;
+END;;
+
+CREATE PROCEDURE SpecialPayDelete(pSpecialPayID int)
+BEGIN
+	DELETE FROM SpecialPay WHERE SpecialPayID = pSpecialPayID;
+END;;
+
+CREATE PROCEDURE SpecialPaySelect(pSpecialPayID int)
+BEGIN
+	SELECT sp.SpecialPayID, sp.SpecialPayPrice, sp.FreeLimit, sp.SpecialPayTypeID, spt.SpecialPayTypeName,
+		sp.TableID, t.TableName, sp.Present
+		FROM SpecialPay sp
+		LEFT JOIN SpecialPayType spt ON spt.SpecialPayTypeID = sp.SpecialPayTypeID
+		LEFT JOIN Tables t ON t.TableID = sp.TableID
+		WHERE pSpecialPayID = 0 OR sp.SpecialPayID = pSpecialPayID
+		ORDER BY sp.SpecialPayID;
+END;;
+
+CREATE PROCEDURE AnnulusInsert(pBeginTime varchar(5), pEndTime varchar(5))
+BEGIN
+	INSERT INTO Annulus (AnnulusID, AnnulusName, BeginTime, EndTime)
+		SELECT IFNULL(MAX(AnnulusID), 0) + 1, CONCAT('班次', IFNULL(MAX(AnnulusID), 0) + 1), pBeginTime, pEndTime FROM Annulus;
+END;;
+
+-- 班次编号固定为 1..4：没有该班次时增加
+CREATE PROCEDURE AnnulusUpdate(pAnnulusID int, pBeginTime varchar(5), pEndTime varchar(5))
+BEGIN
+	INSERT INTO Annulus (AnnulusID, AnnulusName, BeginTime, EndTime)
+		VALUES (pAnnulusID, IFNULL(ELT(pAnnulusID, '早市', '午市', '晚市', '夜宵'), CONCAT('班次', pAnnulusID)), pBeginTime, pEndTime)
+		ON DUPLICATE KEY UPDATE BeginTime = pBeginTime, EndTime = pEndTime;
+END;;
+
+CREATE PROCEDURE AnnulusDelete(pAnnulusID int)
+BEGIN
+	DELETE FROM Annulus WHERE AnnulusID = pAnnulusID;
+END;;
+
+CREATE PROCEDURE AnnulusSelect()
+BEGIN
+	SELECT AnnulusID, AnnulusName, BeginTime, EndTime FROM Annulus ORDER BY AnnulusID;
+END;;
+
+DELIMITER ;
