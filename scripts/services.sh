@@ -1,9 +1,10 @@
 #!/usr/bin/env bash
 # Installs what WDS needs from Debian's packages and starts its services on this machine:
-# MariaDB (standing in for SQL Server 2000) with the sa login. Safe to run again.
+# MariaDB (standing in for SQL Server 2000) with the sa login, and CUPS with the cups-pdf
+# printer "PDF" for the kitchen tickets (written to ~/PDF). Safe to run again.
 set -e
 SA_PASSWORD=${WDS_SA_PASSWORD:-wds}
-PACKAGES="mono-complete mariadb-server"
+PACKAGES="mono-complete mariadb-server cups printer-driver-cups-pdf poppler-utils"
 missing=""
 for p in $PACKAGES; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 if [ -n "$missing" ]; then
@@ -19,3 +20,9 @@ fi
 mysql -e "CREATE USER IF NOT EXISTS 'sa'@'localhost' IDENTIFIED BY '$SA_PASSWORD';
 	CREATE USER IF NOT EXISTS 'sa'@'%' IDENTIFIED BY '$SA_PASSWORD';
 	GRANT ALL ON *.* TO 'sa'@'localhost' WITH GRANT OPTION; GRANT ALL ON *.* TO 'sa'@'%' WITH GRANT OPTION;"
+
+if ! lpstat -r | grep -qx "scheduler is running"; then
+	(setsid cupsd >/dev/null 2>&1 &)
+	for i in $(seq 30); do lpstat -r | grep -qx "scheduler is running" && break; sleep 1; done
+fi
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null

@@ -359,6 +359,11 @@ CREATE TABLE Printer_Area (
 	PRIMARY KEY (PrinterID, AreaID)
 );
 
+-- PDF 为本机 CUPS 的 cups-pdf 打印机
+INSERT INTO Printer VALUES (1, 'PDF', NULL);
+INSERT INTO Printer_DishClass VALUES (2, 1), (4, 1);
+INSERT INTO Printer_Area VALUES (1, 1), (1, 2);
+
 -- ====================================================================
 -- 付款方式、特殊费用、班次 (009 CBillDataAccess)
 -- ====================================================================
@@ -760,6 +765,377 @@ END;;
 CREATE PROCEDURE AnnulusSelect()
 BEGIN
 	SELECT AnnulusID, AnnulusName, BeginTime, EndTime FROM Annulus ORDER BY AnnulusID;
+END;;
+
+DELIMITER ;
+
+-- ====================================================================
+-- 订单、点单明细 (009 COrderDataAccess)
+-- ====================================================================
+CREATE TABLE OrderStatus (
+	OrderStatusID int NOT NULL PRIMARY KEY,
+	OrderStatusName varchar(20) NOT NULL
+);
+INSERT INTO OrderStatus VALUES (1, '预订'), (2, '点菜中'), (3, '发送中'), (4, '已下单'), (5, '等待上菜'),
+	(6, '已催菜'), (7, '待结账'), (8, '已结账');
+
+CREATE TABLE OrderDetailStatus (
+	OrderDetailStatusID int NOT NULL PRIMARY KEY,
+	OrderDetailStatusCode varchar(4) NOT NULL,
+	OrderDetailStatusName varchar(20) NOT NULL
+);
+INSERT INTO OrderDetailStatus VALUES (1, 'YD', '预订'), (2, 'YDC', '已点'), (3, 'DBC', '等待备菜'), (4, 'YXD', '已下单'),
+	(5, 'YCC', '已催菜'), (6, 'YSC', '已上菜'), (7, 'YTC', '已退菜');
+
+CREATE TABLE Orders (
+	OrderID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	OrderCode varchar(20) NULL,
+	TableID int NOT NULL,
+	OrderTime datetime NOT NULL,
+	AccountTime datetime NULL,
+	TotalPrice decimal(19,4) NOT NULL DEFAULT 0,
+	OrderStatusID int NOT NULL,
+	PersonCount int NOT NULL DEFAULT 0,
+	UserID int NOT NULL DEFAULT 0,
+	LastModifyUserID int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE OrderDetail (
+	OrderDetailID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	OrderID int NOT NULL,
+	DishID int NOT NULL,
+	DishQuantity int NOT NULL DEFAULT 1,
+	DishPrice decimal(19,4) NOT NULL DEFAULT 0,
+	DishTotalPrice decimal(19,4) NOT NULL DEFAULT 0,
+	DishCookTypeID int NOT NULL DEFAULT 1,
+	DishTasteID int NOT NULL DEFAULT 1,
+	CustomerRequire varchar(200) NULL,
+	OrderDetailStatusID int NOT NULL,
+	OrderDetailTime datetime NOT NULL,
+	KEY (OrderID)
+);
+
+-- ====================================================================
+-- 账单 (009 CBillDataAccess)
+-- ====================================================================
+CREATE TABLE Bill (
+	BillID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	BillCode varchar(20) NULL,
+	BillTime datetime NOT NULL,
+	PayTime datetime NULL,
+	TotalMoney decimal(19,4) NOT NULL DEFAULT 0,
+	ShouldPayMoney decimal(19,4) NOT NULL DEFAULT 0,
+	RealPayMoney decimal(19,4) NOT NULL DEFAULT 0,
+	PayMethodID int NOT NULL DEFAULT 0,
+	OtherMoney decimal(19,4) NOT NULL DEFAULT 0,
+	SpecialPayMoney decimal(19,4) NOT NULL DEFAULT 0,
+	TickMoney decimal(19,4) NOT NULL DEFAULT 0,
+	FreeMoney decimal(19,4) NOT NULL DEFAULT 0,
+	AbateMoney decimal(19,4) NOT NULL DEFAULT 0,
+	SpecialPayTypeID int NOT NULL DEFAULT 0,
+	FreeLimit int NOT NULL DEFAULT 0,
+	AnnulusID int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE BillDetail (
+	BillDetailID int NOT NULL AUTO_INCREMENT PRIMARY KEY,
+	BillID int NOT NULL,
+	OrderID int NOT NULL,
+	PayMoney decimal(19,4) NOT NULL DEFAULT 0,
+	BillTime datetime NOT NULL,
+	KEY (BillID)
+);
+
+DELIMITER ;;
+
+CREATE PROCEDURE OrderListSelect(pOrderID int, pTableID int)
+BEGIN
+	SELECT o.OrderID, o.OrderCode, o.OrderTime, o.AccountTime, o.TableID, CAST(o.TableID AS char) AS TableCode,
+		t.TableName, t.AreaID, o.TotalPrice, o.OrderStatusID, s.OrderStatusName, o.PersonCount,
+		o.UserID, u.UserName, o.LastModifyUserID, lu.UserName AS LastModifyUserName
+		FROM Orders o
+		LEFT JOIN Tables t ON t.TableID = o.TableID
+		LEFT JOIN OrderStatus s ON s.OrderStatusID = o.OrderStatusID
+		LEFT JOIN U_User u ON u.UserID = o.UserID
+		LEFT JOIN U_User lu ON lu.UserID = o.LastModifyUserID
+		WHERE (pOrderID = 0 OR o.OrderID = pOrderID) AND (pTableID = 0 OR o.TableID = pTableID)
+		ORDER BY o.OrderID DESC;
+END;;
+
+CREATE PROCEDURE OrderInsert(pTableID int, pOrderTime datetime, pTotalPrice decimal(19,4), pOrderStatusID int,
+	pPersonCount int, pUserID int)
+BEGIN
+	INSERT INTO Orders (TableID, OrderTime, TotalPrice, OrderStatusID, PersonCount, UserID, LastModifyUserID)
+		VALUES (pTableID, pOrderTime, pTotalPrice, pOrderStatusID, pPersonCount, pUserID, pUserID);
+	SELECT LAST_INSERT_ID();
+END;;
+
+CREATE PROCEDURE OrderCodeUpdate(pOrderID int, pOrderCode varchar(20))
+BEGIN
+	UPDATE Orders SET OrderCode = pOrderCode WHERE OrderID = pOrderID;
+END;;
+
+-- 下单时间只在建单 (OrderInsert) 和换台 (OrderTimeUpdate) 时设定，按时收费从此算起
+CREATE PROCEDURE OrderUpdate(pOrderID int, pTableID int, pOrderTime datetime, pTotalPrice decimal(19,4),
+	pOrderStatusID int, pPersonCount int, pLastModifyUserID int)
+BEGIN
+	UPDATE Orders SET TableID = pTableID, TotalPrice = pTotalPrice, OrderStatusID = pOrderStatusID,
+		PersonCount = pPersonCount, LastModifyUserID = pLastModifyUserID
+		WHERE OrderID = pOrderID;
+END;;
+
+CREATE PROCEDURE OrderDelete(pOrderID int)
+BEGIN
+	DELETE FROM OrderDetail WHERE OrderID = pOrderID;
+	DELETE FROM Orders WHERE OrderID = pOrderID;
+	UPDATE Tables SET TableStatusID = 1, CurrentOrderID = 0 WHERE pOrderID <> 0 AND CurrentOrderID = pOrderID;
+END;;
+
+-- 结账 (8) 时记下结账时间
+CREATE PROCEDURE OrderStatusUpdate(pOrderID int, pOrderStatusID int)
+BEGIN
+	UPDATE Orders SET OrderStatusID = pOrderStatusID, AccountTime = IF(pOrderStatusID = 8, NOW(), AccountTime)
+		WHERE OrderID = pOrderID;
+END;;
+
+CREATE PROCEDURE SetOrderTable(pOrderID int, pTableID int)
+BEGIN
+	UPDATE Orders SET TableID = pTableID WHERE OrderID = pOrderID;
+END;;
+
+CREATE PROCEDURE OrderTimeUpdate(pOrderID int, pOrderTime datetime)
+BEGIN
+	UPDATE Orders SET OrderTime = pOrderTime WHERE OrderID = pOrderID;
+END;;
+
+CREATE PROCEDURE OrderStatusSelect(pOrderStatusID int)
+BEGIN
+	SELECT OrderStatusID, OrderStatusName FROM OrderStatus WHERE pOrderStatusID = 0 OR OrderStatusID = pOrderStatusID;
+END;;
+
+-- 退菜 (7) 不再列出
+CREATE PROCEDURE OrderDetailSelect(pOrderID int, pOrderDetailID int)
+BEGIN
+	SELECT od.OrderDetailID, od.OrderID, od.DishID, d.DishName, d.DishClassID, d.Abate, od.DishQuantity, od.DishPrice,
+		od.DishTotalPrice, od.DishCookTypeID, ct.DishCookTypeName, od.DishTasteID, dt.DishTasteName,
+		od.CustomerRequire, od.OrderDetailTime, od.OrderDetailStatusID, s.OrderDetailStatusName
+		FROM OrderDetail od
+		LEFT JOIN Dish d ON d.DishID = od.DishID
+		LEFT JOIN DishCookType ct ON ct.DishCookTypeID = od.DishCookTypeID
+		LEFT JOIN DishTaste dt ON dt.DishTasteID = od.DishTasteID
+		LEFT JOIN OrderDetailStatus s ON s.OrderDetailStatusID = od.OrderDetailStatusID
+		WHERE (pOrderID = 0 OR od.OrderID = pOrderID) AND (pOrderDetailID = 0 OR od.OrderDetailID = pOrderDetailID)
+			AND od.OrderDetailStatusID <> 7
+		ORDER BY od.OrderDetailID;
+END;;
+
+-- PDA 的点单明细表 (CData.InitialOrderDetail) 的各列
+CREATE PROCEDURE OrderDetailClientSelect(pOrderID int)
+BEGIN
+	SELECT od.DishID, d.DishName, od.DishQuantity, od.DishPrice, od.DishTotalPrice, d.DishClassID,
+		od.DishCookTypeID, ct.DishCookTypeName, od.DishTasteID, dt.DishTasteName, od.CustomerRequire,
+		od.OrderDetailStatusID, s.OrderDetailStatusCode, s.OrderDetailStatusName, od.OrderDetailTime
+		FROM OrderDetail od
+		LEFT JOIN Dish d ON d.DishID = od.DishID
+		LEFT JOIN DishCookType ct ON ct.DishCookTypeID = od.DishCookTypeID
+		LEFT JOIN DishTaste dt ON dt.DishTasteID = od.DishTasteID
+		LEFT JOIN OrderDetailStatus s ON s.OrderDetailStatusID = od.OrderDetailStatusID
+		WHERE od.OrderID = pOrderID AND od.OrderDetailStatusID <> 7
+		ORDER BY od.OrderDetailID;
+END;;
+
+-- 暂存的菜品（状态低于已下单 4）发送时，以发送的记录替换原来的暂存记录
+CREATE PROCEDURE OrderDetailInsert(pOrderID int, pDishID int, pDishPrice decimal(19,4), pDishQuantity int,
+	pDishTotalPrice decimal(19,4), pDishCookTypeID int, pDishTasteID int, pCustomerRequire varchar(200),
+	pOrderDetailStatusID int, pOrderDetailTime datetime)
+BEGIN
+	IF pOrderDetailStatusID = 4 THEN
+		DELETE FROM OrderDetail WHERE OrderID = pOrderID AND DishID = pDishID AND OrderDetailTime = pOrderDetailTime
+			AND OrderDetailStatusID < 4 LIMIT 1;
+	END IF;
+	INSERT INTO OrderDetail (OrderID, DishID, DishPrice, DishQuantity, DishTotalPrice, DishCookTypeID, DishTasteID,
+		CustomerRequire, OrderDetailStatusID, OrderDetailTime)
+		VALUES (pOrderID, pDishID, pDishPrice, pDishQuantity, pDishTotalPrice, pDishCookTypeID, pDishTasteID,
+		pCustomerRequire, pOrderDetailStatusID, pOrderDetailTime);
+END;;
+
+-- 明细为 0 时删除该订单的全部明细
+CREATE PROCEDURE OrderDetailDelete(pOrderID int, pOrderDetailID int)
+BEGIN
+	IF pOrderDetailID <> 0 THEN
+		DELETE FROM OrderDetail WHERE OrderDetailID = pOrderDetailID;
+	ELSE
+		DELETE FROM OrderDetail WHERE OrderID = pOrderID;
+	END IF;
+END;;
+
+CREATE PROCEDURE OrderDetailStatusUpdate(pOrderDetailID int, pOrderDetailStatusID int)
+BEGIN
+	UPDATE OrderDetail SET OrderDetailStatusID = pOrderDetailStatusID WHERE OrderDetailID = pOrderDetailID;
+END;;
+
+-- 退菜后重算订单总价
+CREATE PROCEDURE UntreadOrderDetail(pOrderDetailID int)
+BEGIN
+	UPDATE Orders o SET o.TotalPrice = (SELECT IFNULL(SUM(DishTotalPrice), 0) FROM OrderDetail
+		WHERE OrderID = o.OrderID AND OrderDetailStatusID <> 7)
+		WHERE o.OrderID = (SELECT OrderID FROM OrderDetail WHERE OrderDetailID = pOrderDetailID);
+END;;
+
+CREATE PROCEDURE BillInsert(pBillTime datetime, pPayTime datetime, pTotalMoney decimal(19,4), pShouldPayMoney decimal(19,4),
+	pRealPayMoney decimal(19,4), pPayMethodID int, pOtherMoney decimal(19,4), pSpecialPayMoney decimal(19,4),
+	pTickMoney decimal(19,4), pFreeMoney decimal(19,4), pAbateMoney decimal(19,4), pSpecialPayTypeID int,
+	pFreeLimit int, pAnnulusID int)
+BEGIN
+	INSERT INTO Bill (BillTime, PayTime, TotalMoney, ShouldPayMoney, RealPayMoney, PayMethodID, OtherMoney, SpecialPayMoney,
+		TickMoney, FreeMoney, AbateMoney, SpecialPayTypeID, FreeLimit, AnnulusID)
+		VALUES (pBillTime, pPayTime, pTotalMoney, pShouldPayMoney, pRealPayMoney, pPayMethodID, pOtherMoney, pSpecialPayMoney,
+		pTickMoney, pFreeMoney, pAbateMoney, pSpecialPayTypeID, pFreeLimit, pAnnulusID);
+	SELECT LAST_INSERT_ID();
+END;;
+
+CREATE PROCEDURE BillCodeUpdate(pBillID int, pBillCode varchar(20))
+BEGIN
+	UPDATE Bill SET BillCode = pBillCode WHERE BillID = pBillID;
+END;;
+
+CREATE PROCEDURE BillDetailInsert(pBillID int, pOrderID int, pPayMoney decimal(19,4), pBillTime datetime)
+BEGIN
+	INSERT INTO BillDetail (BillID, OrderID, PayMoney, BillTime) VALUES (pBillID, pOrderID, pPayMoney, pBillTime);
+END;;
+
+-- BillDate 为营业日；TableName、OrderID 取账单的第一张订单
+CREATE PROCEDURE BillSelect(pBillID int)
+BEGIN
+	SELECT b.BillID, b.BillCode, b.BillTime, DATE(b.BillTime) AS BillDate, b.PayTime, b.TotalMoney, b.ShouldPayMoney,
+		b.RealPayMoney, b.PayMethodID, pm.PayMethodName, b.OtherMoney, b.SpecialPayMoney, b.TickMoney, b.FreeMoney,
+		b.AbateMoney, b.SpecialPayTypeID, b.FreeLimit, b.AnnulusID, a.AnnulusName, t.TableName, bd.OrderID
+		FROM Bill b
+		LEFT JOIN BillDetail bd ON bd.BillDetailID = (SELECT MIN(BillDetailID) FROM BillDetail WHERE BillID = b.BillID)
+		LEFT JOIN Orders o ON o.OrderID = bd.OrderID
+		LEFT JOIN Tables t ON t.TableID = o.TableID
+		LEFT JOIN PayMethod pm ON pm.PayMethodID = b.PayMethodID
+		LEFT JOIN Annulus a ON a.AnnulusID = b.AnnulusID
+		WHERE pBillID = 0 OR b.BillID = pBillID
+		ORDER BY b.BillID DESC;
+END;;
+
+CREATE PROCEDURE BillDelete(pBillID int)
+BEGIN
+	DELETE FROM BillDetail WHERE BillID = pBillID;
+	DELETE FROM Bill WHERE BillID = pBillID;
+END;;
+
+-- ====================================================================
+-- 报表 (003)：按营业日 (账单时间的日期) 统计已结账的订单，退菜不计
+-- ====================================================================
+CREATE PROCEDURE R_GetWeek(pBeginTime varchar(20), pEndTime varchar(20))
+BEGIN
+	WITH RECURSIVE w (d) AS (
+		SELECT DATE(pBeginTime) - INTERVAL WEEKDAY(pBeginTime) DAY
+		UNION ALL
+		SELECT d + INTERVAL 7 DAY FROM w WHERE d + INTERVAL 7 DAY <= DATE(pEndTime))
+	SELECT DATE_FORMAT(d, '%x/%v') AS WeekName, DATE_FORMAT(d, '%Y/%m/%d') AS BeginDate,
+		DATE_FORMAT(d + INTERVAL 6 DAY, '%Y/%m/%d') AS EndDate
+		FROM w;
+END;;
+
+CREATE PROCEDURE R_DailyDishStat()
+BEGIN
+	SELECT DATE(b.BillTime) AS OrderDate, d.DishName, SUM(od.DishQuantity) AS DishCount
+		FROM Bill b
+		JOIN BillDetail bd ON bd.BillID = b.BillID
+		JOIN OrderDetail od ON od.OrderID = bd.OrderID AND od.OrderDetailStatusID <> 7
+		JOIN Dish d ON d.DishID = od.DishID
+		GROUP BY DATE(b.BillTime), d.DishID, d.DishName
+		ORDER BY OrderDate DESC, DishCount DESC;
+END;;
+
+-- 时段为 [pBeginTime, pEndTime)
+CREATE PROCEDURE R_TimeSpanDishStat(pBeginTime varchar(20), pEndTime varchar(20))
+BEGIN
+	SELECT d.DishName, SUM(od.DishQuantity) AS DishCount
+		FROM Bill b
+		JOIN BillDetail bd ON bd.BillID = b.BillID
+		JOIN OrderDetail od ON od.OrderID = bd.OrderID AND od.OrderDetailStatusID <> 7
+		JOIN Dish d ON d.DishID = od.DishID
+		WHERE b.BillTime >= pBeginTime AND b.BillTime < pEndTime
+		GROUP BY d.DishID, d.DishName
+		ORDER BY DishCount DESC;
+END;;
+
+CREATE PROCEDURE R_DailyMoneyStat()
+BEGIN
+	SELECT DATE(b.BillTime) AS OrderDate, COUNT(*) AS BillCount, SUM(b.TotalMoney) AS TotalMoney,
+		SUM(b.ShouldPayMoney) AS ShouldPayMoney, SUM(b.RealPayMoney) AS RealPayMoney, SUM(b.OtherMoney) AS OtherMoney,
+		SUM(b.SpecialPayMoney) AS SpecialPayMoney, SUM(b.AbateMoney) AS AbateMoney, SUM(b.FreeMoney) AS FreeMoney,
+		SUM(b.TickMoney) AS TickMoney,
+		IFNULL((SELECT SUM(o.PersonCount) FROM BillDetail bd JOIN Orders o ON o.OrderID = bd.OrderID
+			WHERE DATE(bd.BillTime) = DATE(b.BillTime)), 0) AS PersonCount
+		FROM Bill b
+		GROUP BY DATE(b.BillTime)
+		ORDER BY OrderDate DESC;
+END;;
+
+CREATE PROCEDURE R_DailyMoneyStatOnly()
+BEGIN
+	CALL R_DailyMoneyStat();
+END;;
+
+CREATE PROCEDURE R_OrderDetailState()
+BEGIN
+	SELECT DATE(b.BillTime) AS OrderDate, IFNULL(c.BalanceID, 2) AS BalanceID, SUM(od.DishTotalPrice) AS TotalPrice
+		FROM Bill b
+		JOIN BillDetail bd ON bd.BillID = b.BillID
+		JOIN OrderDetail od ON od.OrderID = bd.OrderID AND od.OrderDetailStatusID <> 7
+		LEFT JOIN Dish d ON d.DishID = od.DishID
+		LEFT JOIN DishClass c ON c.DishClassID = d.DishClassID
+		GROUP BY DATE(b.BillTime), IFNULL(c.BalanceID, 2)
+		ORDER BY OrderDate DESC;
+END;;
+
+CREATE PROCEDURE R_OrderDetailStateOnly()
+BEGIN
+	CALL R_OrderDetailState();
+END;;
+
+CREATE PROCEDURE R_TableTypeState()
+BEGIN
+	SELECT DATE(b.BillTime) AS OrderDate, t.TableTypeID, COUNT(DISTINCT bd.OrderID) AS TableCount
+		FROM Bill b
+		JOIN BillDetail bd ON bd.BillID = b.BillID
+		JOIN Orders o ON o.OrderID = bd.OrderID
+		JOIN Tables t ON t.TableID = o.TableID
+		GROUP BY DATE(b.BillTime), t.TableTypeID;
+END;;
+
+-- 每种特殊收费先给出当日合计 (FreeLimit 为空)，再按 FreeLimit 分列
+CREATE PROCEDURE R_SpecialPaySate()
+BEGIN
+	SELECT * FROM (
+		SELECT DATE(BillTime) AS OrderDate, SpecialPayTypeID, FreeLimit, COUNT(*) AS BillCount
+			FROM Bill WHERE SpecialPayTypeID <> 0
+			GROUP BY DATE(BillTime), SpecialPayTypeID, FreeLimit WITH ROLLUP) s
+		WHERE OrderDate IS NOT NULL AND SpecialPayTypeID IS NOT NULL
+		ORDER BY OrderDate, SpecialPayTypeID, FreeLimit IS NOT NULL, FreeLimit;
+END;;
+
+CREATE PROCEDURE R_PersonCountDayStat()
+BEGIN
+	SELECT DATE(bd.BillTime) AS OrderDate, SUM(o.PersonCount) AS PersonCount, COUNT(*) AS OrderCount
+		FROM BillDetail bd JOIN Orders o ON o.OrderID = bd.OrderID
+		GROUP BY DATE(bd.BillTime)
+		ORDER BY OrderDate;
+END;;
+
+-- 最近 12 个月，OrderDate 为 'yyyy/MM'
+CREATE PROCEDURE R_PersonCountMonthStat()
+BEGIN
+	SELECT DATE_FORMAT(bd.BillTime, '%Y/%m') AS OrderDate, SUM(o.PersonCount) AS PersonCount, COUNT(*) AS OrderCount
+		FROM BillDetail bd JOIN Orders o ON o.OrderID = bd.OrderID
+		WHERE bd.BillTime >= DATE_FORMAT(CURDATE() - INTERVAL 11 MONTH, '%Y-%m-01')
+		GROUP BY DATE_FORMAT(bd.BillTime, '%Y/%m')
+		ORDER BY OrderDate;
 END;;
 
 DELIMITER ;

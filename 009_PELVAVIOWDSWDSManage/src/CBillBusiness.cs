@@ -138,7 +138,7 @@ namespace PELVAVIO.WDS.WDSManage
 					structTable TableObj = TableBusiness.ReadTableDetail(nTableID);
 
 					//判断餐桌当前订单
-					if (TableObj.CurrentOrderID != 0)
+					if (TableObj.CurrentOrderID == BillDetailObj.OrderID)
 					{
 						OrderObj = OrderBusiness.ReadOrderDetailByOrderID(BillDetailObj.OrderID);
 						if (OrderObj.OrderStatus.OrderStatusID == Convert.ToInt32(enumOrderStatus.Billed))			//原订单已结帐

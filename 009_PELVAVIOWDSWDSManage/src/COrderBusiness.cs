@@ -605,8 +605,8 @@ namespace PELVAVIO.WDS.WDSManage
         {
             OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.Ordered);
 
-            // ModifyOrder only inserts dish rows and never deletes any, so rows already stored for
-            // this order are kept next to the ones passed in.
+            // ModifyOrder only inserts dish rows; a held row that is sent again is replaced by the
+            // sent one (OrderDetailInsert), other stored rows are kept.
             ModifyOrder(OrderObj, DataTableOrderDetail);
 
             // The total is cleared before printing, so the customer slip from this path always
