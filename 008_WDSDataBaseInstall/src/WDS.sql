@@ -22,9 +22,9 @@ CREATE TABLE U_User (
 	Mobile varchar(20) NULL,
 	UserStatusID int NOT NULL DEFAULT 1
 );
--- admin 的密码为 admin（SHA1）
+-- admin 的密码为 1234（SHA1），PDA 上用数字键盘输入
 INSERT INTO U_User (UserID, LoginName, LoginPassword, UserName, UserStatusID)
-	VALUES (1, 'admin', 'D033E22AE348AEB5660FC2140AEC35850C4DA997', '系统管理员', 1);
+	VALUES (1, 'admin', '7110EDA4D09E062AA5E4A390B0A572AC0D2C0220', '系统管理员', 1);
 
 CREATE TABLE U_Role (
 	RoleID int NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -37,5 +37,11 @@ namespace WDSWebService {
 
 		protected void Application_End(Object sender, EventArgs e) {
 		}
+
+		#region Web Form Designer generated code
+		private void InitializeComponent() {
+			this.components = new System.ComponentModel.Container();
+		}
+		#endregion
 	}
 }

@@ -47,10 +47,12 @@ namespace WDSWebService
 		
 		#endregion
 
+		[WebMethod]
 		public string HelloPELVAVIO(enumOrderStatus OrderStatus,enumOrderDetailStatus OrderDetailStatus,enumTableStatus TableStatus,enumDishStatus DishStatus)
 		{
 			return "HelloPELVAVIO";
 		}
+		[WebMethod]
 		public string HelloServer()
 		{
 			return DateTime.Now.ToLongTimeString();
@@ -58,6 +60,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 取得菜式类型的列表
 		/// </summary>
+		[WebMethod]
 		public DataSet GetDishClassList()
 		{
 			
@@ -67,11 +70,13 @@ namespace WDSWebService
 		/// <summary>
 		/// 取得菜式的列表
 		/// </summary>
+		[WebMethod]
 		public DataSet GetDishList()
 		{
 			CWDSManage WDSManage=new CWDSManage();	
 			return WDSManage.GetClientDish();
 		}
+		[WebMethod]
 		public int GetDishCount()
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -80,6 +85,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 取得菜谱类型的列表
 		/// </summary>
+		[WebMethod]
 		public DataSet GetDishCookTypeList()
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -88,6 +94,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 取得菜式口味的列表
 		/// </summary>
+		[WebMethod]
 		public DataSet GetDishTasteList()
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -97,6 +104,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 取得区域的列表集合
 		/// </summary>
+		[WebMethod]
 		public DataSet GetUserAreaList()
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -105,12 +113,14 @@ namespace WDSWebService
 		/// <summary>
 		/// 根据餐台状态和区域取得餐台的列表
 		/// </summary>
+		[WebMethod]
 		public DataSet GetTableListByStatus(int nTableStatusID,int nAreaID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
 			return WDSManage.GetClientTable(nTableStatusID,nAreaID).DataSet;
 		}
 		
+		[WebMethod]
 		public structTable GetTableDetail(int nTableID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -120,6 +130,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 清台时发送命令到服务器
 		/// </summary>
+		[WebMethod]
 		public void ClearTable(int nTableID,int nOrderID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -128,6 +139,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 铺台时发送命令到服务器
 		/// </summary>
+		[WebMethod]
 		public void FullTable(int nTableID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -135,12 +147,14 @@ namespace WDSWebService
 		}
 
 		
+		[WebMethod]
 		public void SetTableOrder(int nTableID,int nOrderID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
 			WDSManage.SetTableOrder(nTableID,nOrderID);
 		}
 
+		[WebMethod]
 		public void SetOrderTable(int nOrderID,int nTableID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -150,6 +164,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 根据菜式的名称取得菜式的详细信息
 		/// </summary>
+		[WebMethod]
 		public structDish GetDishDetailByName(string strDishName)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -159,6 +174,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 根据菜式的ID取得菜式的详细信息
 		/// </summary>
+		[WebMethod]
 		public structDish GetDishDetailByID(int nDishID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -167,6 +183,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 根据菜式类型ID,取得此菜式类型中的所有菜式
 		/// </summary>
+		[WebMethod]
 		public DataSet GetDishListByDishClass(int nDishClassID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -175,11 +192,13 @@ namespace WDSWebService
 		/// <summary>
 		/// 根据订单的ID取得订单的详细信息列表
 		/// </summary>
+		[WebMethod]
 		public DataSet GetOrderDetailList(int nOrderID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
 			return WDSManage.GetClientOrderDetail(nOrderID).DataSet;
 		}
+		[WebMethod]
 		public structOrder GetOrderDetail(int nOrderID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -188,21 +207,25 @@ namespace WDSWebService
 		/// <summary>
 		/// 当点菜员确定增加菜式时发送命令到服务器
 		/// </summary>
+		[WebMethod]
 		public void AddNewOrder(structOrder OrderObj,DataSet DataSetOrderDetail)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
 			WDSManage.AddNewOrder(OrderObj,DataSetOrderDetail.Tables[0]);
 		}
+		[WebMethod]
 		public void DelayOrder(structOrder OrderObj,DataSet DataSetOrderDetail)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
 			WDSManage.DelayOrder(OrderObj,DataSetOrderDetail.Tables[0]);
 		}
+		[WebMethod]
 		public void DelayToPrint(structOrder OrderObj,DataSet DataSetOrderDetail)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
 			WDSManage.DelayToPrint(OrderObj,DataSetOrderDetail.Tables[0]);
 		}
+		[WebMethod]
 		public void Hasten(structOrder OrderObj,DataSet DataSetOrderDetail)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -211,6 +234,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 取得顶级菜式类型
 		/// </summary>
+		[WebMethod]
 		public DataSet GetTopClass()
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -220,6 +244,7 @@ namespace WDSWebService
 		/// <summary>
 		/// 取得菜式类型ID的子类型
 		/// </summary>
+		[WebMethod]
 		public DataSet GetDishClassByParentID(int nDishClassID)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
@@ -229,18 +254,21 @@ namespace WDSWebService
 		/// <summary>
 		/// 根据菜式类型的名称取得菜式类型ID
 		/// </summary>
+		[WebMethod]
 		public int GetDishClassIDByName(string strDishClassName)
 		{
 			CWDSManage WDSManage=new CWDSManage();	
 			return WDSManage.GetDishClassIDByName(strDishClassName); 
 		}
 
+        [WebMethod]
         public DataSet GetUserList()
         {
             CUserSystem UserSystem = new CUserSystem();
             return UserSystem.GetUserList().DataSet;
         }
         static public int m_nLoginUserCount=0;//用来记录登入的用户数量,最多为3个,当用户改名后需要重新进行设定
+        [WebMethod]
         public int CheckUser(string strLoginName,string strPassword)
         {
             CUserSystem UserSystem=new CUserSystem();
@@ -255,7 +283,7 @@ namespace WDSWebService
                 }
                 else
                 {
-                    return 2;  
+                    return 3;  
                 }
             }
             else
@@ -263,6 +291,7 @@ namespace WDSWebService
                 return 2;
             }
         }
+        [WebMethod]
         public void LogOut()
         {
             if(m_nLoginUserCount>0)

@@ -42,7 +42,7 @@ namespace WDS.Tests
 		[Fact]
 		public void LoginChecksNameStatusAndPassword()
 		{
-			Assert.Equal(1, m_UserSystem.LoginSystem("admin", "admin"));
+			Assert.Equal(1, m_UserSystem.LoginSystem("admin", "1234"));
 			Assert.Equal((int)enumUserSystemPrompt.ErrorPassword, m_UserSystem.LoginSystem("admin", "nimda"));
 			Assert.Equal((int)enumUserSystemPrompt.NotExits, m_UserSystem.LoginSystem(NewLoginName(), "admin"));
 
@@ -98,7 +98,7 @@ namespace WDS.Tests
 			Assert.Equal((int)enumUserSystemPrompt.ErrorPassword, m_UserSystem.LoginSystem(strLoginName, "x"));
 			Assert.True(Manage.RestoreDB("localhost", "wds"));
 			Assert.Equal((int)enumUserSystemPrompt.NotExits, m_UserSystem.LoginSystem(strLoginName, "x"));
-			Assert.Equal(1, m_UserSystem.LoginSystem("admin", "admin"));
+			Assert.Equal(1, m_UserSystem.LoginSystem("admin", "1234"));
 			Assert.False(Manage.BackupDB("localhost", "wrong password"));
 		}
 	}

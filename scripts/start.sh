@@ -1,0 +1,35 @@
+#!/usr/bin/env bash
+# Starts WDS on this machine: MariaDB and CUPS (scripts/services.sh), then builds the system and serves
+# the web service (and the admin site) through nginx and fastcgi-mono-server4 at
+# http://localhost/WDSWebService/WDSWebServiceManage.asmx. The sites are laid out where the installer
+# writes their Web.config: C:/Inetpub/wwwroot below the repository root. Safe to run again.
+set -e
+cd "$(dirname "$0")/.."
+bash scripts/services.sh
+PACKAGES="nginx-light mono-fastcgi-server4"
+missing=""
+for p in $PACKAGES; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
+if [ -n "$missing" ]; then
+	apt-get update -q
+	DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
+fi
+mysql -e "SELECT 1 FROM Lorlanix.U_User LIMIT 1" >/dev/null 2>&1 || {
+	mysql -e "CREATE DATABASE IF NOT EXISTS Lorlanix"
+	mysql Lorlanix < 008_WDSDataBaseInstall/src/WDS.sql
+}
+dotnet build WDS.slnx -v q -nologo
+
+mkdir -p "C:/Inetpub/wwwroot"
+ln -sfn "$PWD/011_WDSWebService/site" "C:/Inetpub/wwwroot/WDSWebService"
+apps="/WDSWebService:$PWD/011_WDSWebService/site"
+
+pkill -f fastcgi-mono-server4 || true
+(MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=$apps /socket=tcp:127.0.0.1:9000 >/tmp/wds-fastcgi.log 2>&1 &)
+[ -f /tmp/wds-nginx.pid ] && nginx -p "$PWD" -c scripts/nginx.conf -s stop 2>/dev/null || true
+sleep 1
+nginx -p "$PWD" -c scripts/nginx.conf
+for i in $(seq 60); do
+	curl -s -o /dev/null -w "%{http_code}" "http://localhost/WDSWebService/WDSWebServiceManage.asmx?wsdl" | grep -q 200 && break
+	sleep 1
+done
+echo "WDS web service: http://localhost/WDSWebService/WDSWebServiceManage.asmx"
