@@ -7,7 +7,7 @@
 # (scripts/start.sh) until the config tool changes it.
 set -e
 cd "$(dirname "$0")/.."
-for p in mono-complete xvfb; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
+for p in mono-complete xvfb x11-utils; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 if [ -n "$missing" ]; then
 	apt-get update -q
 	DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing

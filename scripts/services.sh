@@ -4,7 +4,7 @@
 # printer "PDF" for the kitchen tickets (written to ~/PDF). Safe to run again.
 set -e
 SA_PASSWORD=${WDS_SA_PASSWORD:-wds}
-PACKAGES="mono-complete mariadb-server cups printer-driver-cups-pdf poppler-utils"
+PACKAGES="mono-complete mariadb-server cups printer-driver-cups-pdf poppler-utils xvfb x11-utils curl"
 missing=""
 for p in $PACKAGES; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 if [ -n "$missing" ]; then

@@ -1,8 +1,17 @@
 #!/usr/bin/env bash
-# Starts the services, loads a fresh Lorlanix database from WDS.sql, builds and runs the tests.
+# Starts the services and the web server on a fresh Lorlanix database loaded from WDS.sql, lays out
+# the PDA client's Config.xml in \Program Files\WDSClient\, and builds and runs the tests under Mono
+# (MONO_IOMAP=all, an Xvfb display for the config tool's form).
 set -e
 cd "$(dirname "$0")/.."
 bash scripts/services.sh
 mysql -e "DROP DATABASE IF EXISTS Lorlanix; CREATE DATABASE Lorlanix"
 mysql Lorlanix < 008_WDSDataBaseInstall/src/WDS.sql
-dotnet test WDS.slnx
+bash scripts/start.sh
+mkdir -p "/Program Files/WDSClient"
+[ -f "/Program Files/WDSClient/Config.xml" ] || cp 006_PELVAVIOWDSWDSClient/Config.xml "/Program Files/WDSClient/"
+if [ -z "$DISPLAY" ]; then
+	export DISPLAY=:99
+	xdpyinfo >/dev/null 2>&1 || { (setsid Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &); sleep 2; }
+fi
+MONO_IOMAP=all dotnet test WDS.slnx -m:1

@@ -79,6 +79,7 @@ namespace PELVAVIO.WDS.WDSClient
 					&&Convert.ToInt32(CData.TableObj.TableStatus)==Convert.ToInt32(WDSWebService.enumTableStatus.Free))
 				{
 					TranslateOrder();
+					CData.TableAction=Convert.ToInt32(enumTableAction.Null);
 
 					return;
 				}

@@ -100,10 +100,16 @@ namespace SQLDMO
 		public bool Initialize;
 
 		/// <summary>
-		/// Writes the whole database, its tables, rows and procedures, to the file.
+		/// Writes the whole database, its tables, rows and procedures, to the file (its folder made
+		/// when missing, as the server's drive would have it).
 		/// </summary>
 		public void SQLBackup(SQLServer Server)
 		{
+			string strFolder = Path.GetDirectoryName(Files);
+			if (strFolder != "")
+			{
+				Directory.CreateDirectory(strFolder);
+			}
 			Server.Run("mariadb-dump", "--routines --single-transaction \"" + Database + "\"", null, Files);
 		}
 	}
@@ -121,10 +127,12 @@ namespace SQLDMO
 		public bool ReplaceDatabase;
 
 		/// <summary>
-		/// Loads the file written by SQLBackup into the database, replacing it when asked.
+		/// Loads the file written by SQLBackup into the database, replacing it when asked; a file
+		/// that can't be read leaves the database as it is.
 		/// </summary>
 		public void SQLRestore(SQLServer Server)
 		{
+			File.OpenRead(Files).Close();
 			if (ReplaceDatabase)
 			{
 				Server.Run("mysql", "-e \"DROP DATABASE IF EXISTS `" + Database + "`; CREATE DATABASE `" + Database + "`\"", null, null);

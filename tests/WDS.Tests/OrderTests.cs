@@ -1,8 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
-using System.IO;
-using System.Threading;
 using PELVAVIO.WDS.Common;
 using PELVAVIO.WDS.Report;
 using PELVAVIO.WDS.WDSManage;
@@ -59,37 +56,6 @@ namespace WDS.Tests
 			return OrderObj;
 		}
 
-		/// <summary>
-		/// Waits for cups-pdf to write a PDF newer than dtSince whose text holds every string.
-		/// </summary>
-		private static bool PrintedPdf(DateTime dtSince, params string[] Texts)
-		{
-			string strFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-			for (int nTry = 0; nTry < 60; nTry++)
-			{
-				if (Directory.Exists(strFolder))
-				{
-					foreach (string strFile in Directory.GetFiles(strFolder, "*.pdf"))
-					{
-						if (File.GetLastWriteTime(strFile) < dtSince)
-						{
-							continue;
-						}
-						Process process = Process.Start(new ProcessStartInfo("pdftotext", "\"" + strFile + "\" -")
-							{ UseShellExecute = false, RedirectStandardOutput = true });
-						string strText = process.StandardOutput.ReadToEnd();
-						process.WaitForExit();
-						if (Array.TrueForAll(Texts, s => strText.Contains(s)))
-						{
-							return true;
-						}
-					}
-				}
-				Thread.Sleep(500);
-			}
-			return false;
-		}
-
 		[Fact]
 		public void NewOrderIsStoredFillsTheTableAndPrintsTickets()
 		{
@@ -109,8 +75,8 @@ namespace WDS.Tests
 			Assert.Equal(56m, Convert.ToDecimal(dtLines.Rows[0]["DishTotalPrice"]));
 			Assert.Equal("少油", dtLines.Rows[0]["CustomerRequire"]);
 
-			Assert.True(PrintedPdf(dtStart, OrderObj.OrderCode, TableObj.TableName), "customer ticket");
-			Assert.True(PrintedPdf(dtStart, "上菜", TableObj.TableName, "宫保鸡丁", "清蒸"), "kitchen ticket");
+			Assert.True(PrintedPdf.Wait(dtStart, OrderObj.OrderCode, TableObj.TableName), "customer ticket");
+			Assert.True(PrintedPdf.Wait(dtStart, "上菜", TableObj.TableName, "宫保鸡丁", "清蒸"), "kitchen ticket");
 		}
 
 		[Fact]
@@ -136,7 +102,7 @@ namespace WDS.Tests
 			Assert.Equal(2, dtLines.Rows.Count);
 			Assert.Equal(2, dtLines.Select("OrderDetailStatusID = 4").Length);
 			Assert.Equal((int)enumOrderStatus.Ordered, m_Manage.GetOrderDetailByOrderID(nOrderID).OrderStatus.OrderStatusID);
-			Assert.True(PrintedPdf(dtStart, "青岛啤酒"), "kitchen ticket");
+			Assert.True(PrintedPdf.Wait(dtStart, "青岛啤酒"), "kitchen ticket");
 		}
 
 		[Fact]
