@@ -4,14 +4,14 @@
 # printer "PDF" for the kitchen tickets (written to ~/PDF). Safe to run again.
 set -e
 SA_PASSWORD=${WDS_SA_PASSWORD:-wds}
-PACKAGES="mono-complete mariadb-server cups printer-driver-cups-pdf poppler-utils xvfb x11-utils curl"
+# fonts-wqy-microhei gives the forms' buttons their Chinese text.
+PACKAGES="mono-complete mariadb-server cups printer-driver-cups-pdf poppler-utils xvfb x11-utils xdotool curl fonts-wqy-microhei"
 missing=""
 for p in $PACKAGES; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 if [ -n "$missing" ]; then
 	apt-get update -q
 	DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
 fi
-
 if ! mysqladmin ping >/dev/null 2>&1; then
 	mkdir -p /run/mysqld && chown mysql /run/mysqld
 	(setsid mysqld_safe >/tmp/wds-mysqld.log 2>&1 &)

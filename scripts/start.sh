@@ -21,6 +21,7 @@ dotnet build WDS.slnx -v q -nologo
 
 mkdir -p "C:/Inetpub/wwwroot"
 ln -sfn "$PWD/011_WDSWebService/site" "C:/Inetpub/wwwroot/WDSWebService"
+ln -sfn "$PWD/005_PELVAVIOWDSWDSAdmin/site" "C:/Inetpub/wwwroot/WDSAdmin"
 apps="/WDSWebService:$PWD/011_WDSWebService/site"
 
 pkill -f fastcgi-mono-server4 || true

@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the services and the web server on a fresh Lorlanix database loaded from WDS.sql, lays out
 # the PDA client's Config.xml in \Program Files\WDSClient\, and builds and runs the tests under Mono
-# (MONO_IOMAP=all, an Xvfb display for the config tool's form).
+# (MONO_IOMAP=all, an Xvfb display for the forms, osql.exe on the PATH as stubs/osql/osql).
 set -e
 cd "$(dirname "$0")/.."
 bash scripts/services.sh
@@ -10,6 +10,9 @@ mysql Lorlanix < 008_WDSDataBaseInstall/src/WDS.sql
 bash scripts/start.sh
 mkdir -p "/Program Files/WDSClient"
 [ -f "/Program Files/WDSClient/Config.xml" ] || cp 006_PELVAVIOWDSWDSClient/Config.xml "/Program Files/WDSClient/"
+mkdir -p /tmp/wds-bin
+ln -sfn "$PWD/stubs/osql/osql" "/tmp/wds-bin/osql.exe "
+export PATH="/tmp/wds-bin:$PATH"
 if [ -z "$DISPLAY" ]; then
 	export DISPLAY=:99
 	xdpyinfo >/dev/null 2>&1 || { (setsid Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &); sleep 2; }

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Diagnostics;
 using System.Xml; 
 
@@ -301,15 +301,13 @@ namespace WDSDataBaseInstall
 					this.progressBar.Value=this.progressBar.Value+1;
 					strPass=this.txt_Password.Text.Trim();		//取密码
 					this.progressBar.Value=this.progressBar.Value+1;
-					strConn="Server="+strServerName+";user id=sa; Password="+strPass+";persist security info=false; packet size=4096";//创建连接
+					strConn="Server="+strServerName+";user id=sa; Password="+strPass+";persist security info=false";//创建连接
 					this.progressBar.Value=this.progressBar.Value+1;
-					// If Lorlanix already exists, a global cursor yields one kill command per
-					// session on it, and sp_msforeach_worker runs each one so that no open
-					// connection blocks the drop. The database is then created empty.
-					strSql="if exists(select 1 from sysdatabases where name='Lorlanix') begin declare hcforeach cursor global for select 'kill '+ rtrim(spid) from master.dbo.sysprocesses where dbid=db_id(N'Lorlanix') exec sp_msforeach_worker '?'drop database Lorlanix end Create DataBase Lorlanix";
+					// If Lorlanix already exists it is dropped, then created empty.
+					strSql="DROP DATABASE IF EXISTS Lorlanix; CREATE DATABASE Lorlanix";
 					this.progressBar.Value=this.progressBar.Value+1;
 
-					this.ExcecuteSql(strConn,"Master",strSql);		//执行Sql语句
+					this.ExcecuteSql(strConn,"mysql",strSql);		//执行Sql语句
 				}
 				catch(Exception excep)
 				{
@@ -327,9 +325,9 @@ namespace WDSDataBaseInstall
 		private void ExcecuteSql(string strConnectionString ,string strDataBaseName,string strSql)
 		{
 			this.progressBar.Value=this.progressBar.Value+1;
-			SqlConnection cnnMyConnection=new SqlConnection(strConnectionString);		//创建连接
+			MySqlConnection cnnMyConnection=new MySqlConnection(strConnectionString);		//创建连接
 			this.progressBar.Value=this.progressBar.Value+1;
-			SqlCommand cmdMyCommand = new SqlCommand(strSql, cnnMyConnection);			//创建命令对象
+			MySqlCommand cmdMyCommand = new MySqlCommand(strSql, cnnMyConnection);			//创建命令对象
 			this.progressBar.Value=this.progressBar.Value+1;
 			try
 			{

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using Xunit;
 using WS = PELVAVIO.WDS.WDSClient.WDSWebService;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WDS.Tests
 {
 	/// <summary>

@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Runs the database installer (008) as its users do: the services and the web sites up
+# (scripts/start.sh), the installer under Xvfb (when there is no DISPLAY) with MONO_IOMAP=all from the
+# repository root, so that C:\Inetpub\wwwroot\... reaches the sites' Web.config, and osql.exe on the
+# PATH as the stand-in stubs/osql/osql.
+set -e
+cd "$(dirname "$0")/.."
+bash scripts/start.sh
+mkdir -p /tmp/wds-bin
+ln -sfn "$PWD/stubs/osql/osql" "/tmp/wds-bin/osql.exe "
+export PATH="/tmp/wds-bin:$PATH"
+if [ -z "$DISPLAY" ]; then
+	export DISPLAY=:99
+	xdpyinfo >/dev/null 2>&1 || { (setsid Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &); sleep 2; }
+fi
+exec env MONO_IOMAP=all mono 008_WDSDataBaseInstall/bin/Debug/WDSDataBaseInstall.exe
