@@ -13,9 +13,13 @@ namespace WDS.Tests
 	{
 		private readonly CWDSManage m_Manage = new CWDSManage();
 
+		/// <summary>
+		/// A name of its own for each test row; it has no "f", whose ligatures (ff, fi) do not read
+		/// back as text from a printed ticket.
+		/// </summary>
 		internal static string NewName()
 		{
-			return Guid.NewGuid().ToString("N").Substring(0, 10);
+			return Guid.NewGuid().ToString("N").Substring(0, 10).Replace('f', '9');
 		}
 
 		internal static int FindID(DataTable dt, string strNameColumn, string strName, string strIDColumn)
