@@ -22,7 +22,7 @@ dotnet build WDS.slnx -v q -nologo
 mkdir -p "C:/Inetpub/wwwroot"
 ln -sfn "$PWD/011_WDSWebService/site" "C:/Inetpub/wwwroot/WDSWebService"
 ln -sfn "$PWD/005_PELVAVIOWDSWDSAdmin/site" "C:/Inetpub/wwwroot/WDSAdmin"
-apps="/WDSWebService:$PWD/011_WDSWebService/site"
+apps="/WDSWebService:$PWD/011_WDSWebService/site,/WDSAdmin:$PWD/005_PELVAVIOWDSWDSAdmin/site"
 
 pkill -f fastcgi-mono-server4 || true
 (MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=$apps /socket=tcp:127.0.0.1:9000 >/tmp/wds-fastcgi.log 2>&1 &)

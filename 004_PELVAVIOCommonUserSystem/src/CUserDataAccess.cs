@@ -185,7 +185,7 @@ namespace PELVAVIO.Common.UserSystem{
 		    DataSet DataSetIP = new DataSet();
 			try
 			{
-			    string strSQL = "SELECT Top " + nLimit + " * FROM dbo.U_UserIP";
+			    string strSQL = "SELECT * FROM U_UserIP LIMIT " + nLimit;
 			    DataSetIP = CSqlHelper.ExecuteDataset(m_ConnectionString,CommandType.Text,strSQL);
 			}
 			catch(Exception ex)

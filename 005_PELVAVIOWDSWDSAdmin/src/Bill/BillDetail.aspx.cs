@@ -141,7 +141,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 				PELVAVIO.WDS.Common.structOrder StruOrderDetail = WDSManage.GetOrderDetailByOrderID(Convert.ToInt32(this.ViewState["OrderID"]));
 				if(StruOrderDetail.OrderID != 0)
 				{
-					if(StruOrderDetail.OrderStatus.OrderStatusID == Convert.ToInt32(PELVAVIO.WDS.Common.enumOrderStatus.billed))
+					if(StruOrderDetail.OrderStatus.OrderStatusID == Convert.ToInt32(PELVAVIO.WDS.Common.enumOrderStatus.Billed))
 					{
 						cmd_Print.Visible = false;
 						cmd_Bill.Visible = false;
@@ -157,7 +157,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 					lbl_PersonCount.Text = StruOrderDetail.PersonCount.ToString();
 					lbl_OrderCode.Text = StruOrderDetail.OrderCode;
 					lbl_Abate.Text = "100";
-					if(StruOrderDetail.OrderStatus.OrderStatusID == Convert.ToInt32(PELVAVIO.WDS.Common.enumOrderStatus.billed))
+					if(StruOrderDetail.OrderStatus.OrderStatusID == Convert.ToInt32(PELVAVIO.WDS.Common.enumOrderStatus.Billed))
 					{
 						Response.Write("<script>window.close();</script>");
 					}
@@ -166,7 +166,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 					TimeSpan Time = DateTime.Now - Convert.ToDateTime(StruOrderDetail.OrderTime);
 					//快餐时间不需要显示打印时间
 					PELVAVIO.WDS.Common.structTable StruTable = WDSManage.GetTableDetail(Convert.ToInt32(this.ViewState["TableID"]));
-					if(StruTable.TableType == PELVAVIO.WDS.Common.enumTableType.Normal)
+					if(StruTable.TableType == PELVAVIO.WDS.Common.enumTableType.Hall)
 					{
 						lbl_PayTime.Text = Time.Hours.ToString();
 						lbl_Minute.Text = Time.Minutes.ToString();

@@ -37,7 +37,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
                     ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
 
                     if (this.CheckPrivilege(enumOperation.Read,
-                        enumResource.DataRecord_WDS_Bill) == false)
+                        enumResource.Bill) == false)
                     {
                         Response.Redirect("../Main/MainForm.aspx");
                     }
@@ -91,11 +91,11 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 
                 lb = (Label)dl_Table.Items[i].FindControl("lbl_TableTypeID");
 
-                if (Convert.ToInt32(lb.Text) == Convert.ToInt32(enumTableType.Dining))
+                if (Convert.ToInt32(lb.Text) == Convert.ToInt32(enumTableType.Cabby))
                 {
                     lb = (Label)dl_Table.Items[i].FindControl("lbl_TableStatusID");
 
-                    if (Convert.ToInt32(lb.Text) == Convert.ToInt32(enumTableStatus.Idle))
+                    if (Convert.ToInt32(lb.Text) == Convert.ToInt32(enumTableStatus.Free))
                     {
                         imgIcon.Attributes.Add("src", "../Image/TableIcon/Cubby.jpg");
                     }
@@ -108,7 +108,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
                 {
                     lb = (Label)dl_Table.Items[i].FindControl("lbl_TableStatusID");
 
-                    if (Convert.ToInt32(lb.Text) == Convert.ToInt32(enumTableStatus.Idle))
+                    if (Convert.ToInt32(lb.Text) == Convert.ToInt32(enumTableStatus.Free))
                     {
                         imgIcon.Attributes.Add("src", "../Image/TableIcon/Hall.jpg");
                     }

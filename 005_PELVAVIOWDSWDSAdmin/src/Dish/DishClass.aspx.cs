@@ -280,7 +280,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
         {
             this.PrepareSubmit();
 
-            if (Convert.ToInt32(this.ViewState["Action"]) != Convert.ToInt32(enumAction.Insert))
+            if (Convert.ToInt32(this.ViewState["Action"]) != Convert.ToInt32(enumAction.Add))
             {
                 this.ModifyClass();
             }

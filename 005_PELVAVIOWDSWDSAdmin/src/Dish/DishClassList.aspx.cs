@@ -60,7 +60,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
                 {
                     ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
                     ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
-                    if (!CheckPrivilege(PELVAVIO.Common.UserSystem.enumOperation.Update, PELVAVIO.Common.UserSystem.enumResource.Dish))
+                    if (!CheckPrivilege(PELVAVIO.Common.UserSystem.enumOperation.Modify, PELVAVIO.Common.UserSystem.enumResource.Dish))
                     {
                         Response.Redirect("../Main/MainForm.aspx");
                     }
@@ -347,13 +347,13 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 
                     if (dg_Dish.Items[i].Cells[10].Text == Convert.ToInt32(PELVAVIO.WDS.Common.enumDishStatus.Lack).ToString())
                     {
-                        FullTemp.Visible = false;
-                        LackTemp.Visible = true;
-                    }
-                    if (dg_Dish.Items[i].Cells[10].Text == Convert.ToInt32(PELVAVIO.WDS.Common.enumDishStatus.Full).ToString())
-                    {
                         FullTemp.Visible = true;
                         LackTemp.Visible = false;
+                    }
+                    if (dg_Dish.Items[i].Cells[10].Text == Convert.ToInt32(PELVAVIO.WDS.Common.enumDishStatus.Normal).ToString())
+                    {
+                        FullTemp.Visible = false;
+                        LackTemp.Visible = true;
                     }
 
                     //是否收取服务费

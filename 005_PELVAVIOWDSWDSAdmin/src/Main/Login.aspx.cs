@@ -78,22 +78,22 @@ namespace PELVAVIO.WDS.WDSAdmin.Main
 			int rvl = wUserSystem.LoginSystem(txt_LoginName.Text,txt_Password.Text);
 			if( rvl <0 )
 			{
-				if( rvl == Convert.ToInt32(enumUserSystemPrompt.NoRockey))
+				if( rvl == Convert.ToInt32(enumUserSystemPrompt.NoDog))
 				{
 					ViewState["Message"] = "没有软件狗！";
 					return false;
 				}
-				else if( rvl == Convert.ToInt32(enumUserSystemPrompt.UserForbidden))
+				else if( rvl == Convert.ToInt32(enumUserSystemPrompt.InActivity))
 				{
 					ViewState["Message"] = "用户被禁用！";
 					return false;
 				}			
-				else if( rvl == Convert.ToInt32(enumUserSystemPrompt.UserNoExist))
+				else if( rvl == Convert.ToInt32(enumUserSystemPrompt.NotExits))
 				{
 					ViewState["Message"] = "用户不存在！";
 					return false;
 				}
-				else if( rvl == Convert.ToInt32(enumUserSystemPrompt.UserPasswordError))
+				else if( rvl == Convert.ToInt32(enumUserSystemPrompt.ErrorPassword))
 				{
 					ViewState["Message"] = "密码错误！";
 					return false;

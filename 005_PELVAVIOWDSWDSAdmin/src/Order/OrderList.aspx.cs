@@ -44,7 +44,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Order
 					ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"]; 
 					ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
 
-					if( !CheckPrivilege(enumOperation.Query , enumResource.OrderForm ) )
+					if( !CheckPrivilege(enumOperation.Read , enumResource.Order ) )
 					{
 						Response.Redirect("../Main/MainForm.aspx");
 					}
@@ -351,7 +351,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Order
 		/// </summary>
 		public void dg_Order_Delete(Object source, DataGridCommandEventArgs e)
 		{
-			if( CheckPrivilege(enumOperation.Delete , enumResource.OrderForm ) )
+			if( CheckPrivilege(enumOperation.Delete , enumResource.Order ) )
 			{
 				WDSManage.DeleteOrder(
 					Convert.ToInt32(dg_Order.DataKeys[e.Item.ItemIndex]));

@@ -108,7 +108,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Order
 				{
 					ImageButton tempButton = ((ImageButton)this.dg_OrderDetailWait.Items[i].FindControl("cmd_Untread"));
 
-					if (Convert.ToInt32(ViewState["OrderStatusID"]) == Convert.ToInt32(enumOrderStatus.HasTicket))
+					if (Convert.ToInt32(ViewState["OrderStatusID"]) == Convert.ToInt32(enumOrderStatus.Billed))
 					{
 						tempButton.Attributes.Add("onclick","alert('已经结账！');return false;");
 					}
@@ -118,7 +118,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Order
 					}
 				}
 
-				if (Convert.ToInt32(ViewState["OrderStatusID"]) == Convert.ToInt32(enumOrderStatus.HasTicket))
+				if (Convert.ToInt32(ViewState["OrderStatusID"]) == Convert.ToInt32(enumOrderStatus.Billed))
 				{
 					dg_OrderDetailWait.Columns[3].Visible = false;
 				}

@@ -167,24 +167,24 @@ namespace PELVAVIO.WDS.WDSAdmin.SystemSet
 		private void cmd_Add_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			if(ckb_Time1.Checked)
-				WDSManage.ModifyAnnulus((int)enumAnnulus.FirstAnnulus , drp_BeginTime1.SelectedItem.Text.Trim() , drp_EndTime1.SelectedItem.Text.Trim() );
+				WDSManage.ModifyAnnulus((int)enumAnnulus.Morning , drp_BeginTime1.SelectedItem.Text.Trim() , drp_EndTime1.SelectedItem.Text.Trim() );
 			else
-				WDSManage.DeleteAnnulus((int)enumAnnulus.FirstAnnulus);
+				WDSManage.DeleteAnnulus((int)enumAnnulus.Morning);
 
 			if(ckb_Time2.Checked)
-				WDSManage.ModifyAnnulus((int)enumAnnulus.SecondAnnulus , drp_BeginTime2.SelectedItem.Text.Trim() , drp_EndTime2.SelectedItem.Text.Trim() );
+				WDSManage.ModifyAnnulus((int)enumAnnulus.Noon , drp_BeginTime2.SelectedItem.Text.Trim() , drp_EndTime2.SelectedItem.Text.Trim() );
 			else
-				WDSManage.DeleteAnnulus((int)enumAnnulus.SecondAnnulus);
+				WDSManage.DeleteAnnulus((int)enumAnnulus.Noon);
 
 			if(ckb_Time3.Checked)
-				WDSManage.ModifyAnnulus((int)enumAnnulus.ThirdAnnulus , drp_BeginTime3.SelectedItem.Text.Trim() , drp_EndTime3.SelectedItem.Text.Trim() );
+				WDSManage.ModifyAnnulus((int)enumAnnulus.Evening , drp_BeginTime3.SelectedItem.Text.Trim() , drp_EndTime3.SelectedItem.Text.Trim() );
 			else
-				WDSManage.DeleteAnnulus((int)enumAnnulus.ThirdAnnulus);
+				WDSManage.DeleteAnnulus((int)enumAnnulus.Evening);
 
 			if(ckb_Time4.Checked)
-				WDSManage.ModifyAnnulus((int)enumAnnulus.FourthAnnulus , drp_BeginTime4.SelectedItem.Text.Trim() , drp_EndTime4.SelectedItem.Text.Trim() );
+				WDSManage.ModifyAnnulus((int)enumAnnulus.Night , drp_BeginTime4.SelectedItem.Text.Trim() , drp_EndTime4.SelectedItem.Text.Trim() );
 			else
-				WDSManage.DeleteAnnulus((int)enumAnnulus.FourthAnnulus);
+				WDSManage.DeleteAnnulus((int)enumAnnulus.Night);
 
 		}
 	}

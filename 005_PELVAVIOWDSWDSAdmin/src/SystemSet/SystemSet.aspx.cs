@@ -4,7 +4,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using WDBLL;
 using PELVAVIO.Common.UserSystem;
 
 namespace PELVAVIO.WDS.WDSAdmin.SystemSet
@@ -69,7 +68,7 @@ namespace PELVAVIO.WDS.WDSAdmin.SystemSet
                 {
                     ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
                     ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
-                    if (!CheckPrivilege(enumOperation.Edit, enumResource.系统设置))
+                    if (!CheckPrivilege(enumOperation.Modify, enumResource.System))
                     {
                         Response.Redirect("../Main/MainForm.aspx");
                     }

@@ -210,9 +210,9 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 
 			if(e.Item.Cells[4].Text == "True")
 			{
-				CheckBox chkUserArea = (CheckBox)e.Item.FindControl("chk_UserAreaItem");
-				if(chkUserArea != null)
-					chkUserArea.Checked = true;
+				DropDownList drpUserArea = (DropDownList)dg_Area.Items[e.Item.ItemIndex].FindControl("drp_UserAreaItem");
+				if(drpUserArea != null)
+					drpUserArea.SelectedValue = "True";
 			}
 		}
 

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using PELVAVIO.DotNetCode.MoreControl;
 using PELVAVIO.WDS.Common;
 using PELVAVIO.WDS.WDSManage ;
 
@@ -159,7 +158,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
         {
             DataView dvw = this.WDSManage.GetTableListByStatus( CCommonDeclare.UndefineNumber,  CCommonDeclare.UndefineNumber).DefaultView;
             //酒水菜单是红色的表
-            dvw.RowFilter = "TableTypeID = " + Convert.ToInt32(enumTableType.Red);
+            dvw.RowFilter = "TableTypeID = " + Convert.ToInt32(enumTableType.Cabby);
             return dvw;
         }
 

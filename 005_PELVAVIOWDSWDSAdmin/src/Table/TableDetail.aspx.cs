@@ -39,7 +39,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 			if(!Page.IsPostBack)
 			{
 				IntialPage();
-				if(Convert.ToInt32(ViewState["Action"]) == Convert.ToInt32(Common.enumAction.ModifyAction))
+				if(Convert.ToInt32(ViewState["Action"]) == Convert.ToInt32(Common.enumAction.Modify))
 				{
 					LoadOldDate();
 				}
@@ -190,7 +190,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 		private void cmd_OK_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			PrepareSubmit();
-			if(Convert.ToInt32(ViewState["Action"]) != Convert.ToInt32(Common.enumAction.AddAction))
+			if(Convert.ToInt32(ViewState["Action"]) != Convert.ToInt32(Common.enumAction.Add))
 			{
 				ModifyTable();
 			}

@@ -46,7 +46,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 			{
 				ViewState["UserID"]		= Request.Cookies["LogonInfo"]["UserID"];
 				ViewState["LoginName"]	= Request.Cookies["LogonInfo"]["LoginName"]; 
-				if(CheckPrivilege(UserSystem.enumOperation.View, UserSystem.enumResource.TableManage) == false)
+				if(CheckPrivilege(UserSystem.enumOperation.Read, UserSystem.enumResource.Table) == false)
 				{
 					Response.Redirect("../Main/MainForm.aspx");
 				}
@@ -194,7 +194,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 			lbl_Total.Text = DataViewTable.Count.ToString();
 			DataViewTable.RowFilter = "TableStatusID = " + Convert.ToInt32(Common.enumTableStatus.Free);
 			lbl_Free.Text = DataViewTable.Count.ToString();
-			DataViewTable.RowFilter = "TableStatusID = " + Convert.ToInt32(Common.enumTableStatus.ComeIn);
+			DataViewTable.RowFilter = "TableStatusID = " + Convert.ToInt32(Common.enumTableStatus.Full);
 			lbl_Busy.Text = DataViewTable.Count.ToString();
 			DataViewTable.RowFilter = "";
 		}

@@ -48,7 +48,7 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 			if(!Page.IsPostBack)
 			{
 				IntialPage();
-				if(Convert.ToInt32(ViewState["Action"]) == Convert.ToInt32(Common.enumAction.ModifyAction))
+				if(Convert.ToInt32(ViewState["Action"]) == Convert.ToInt32(Common.enumAction.Modify))
 				{
 					ckb_ModifyPassword.Visible = true;
 					LoadOldData();
@@ -161,7 +161,7 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 				User = (UserSystem.structUser)ViewState["User"];
 			}
 			User.LoginName			= txt_LoginName.Text.Trim();
-			if((Convert.ToInt32(ViewState["Action"]) != Convert.ToInt32(Common.enumAction.ModifyAction))||(ckb_ModifyPassword.Checked == true))
+			if((Convert.ToInt32(ViewState["Action"]) != Convert.ToInt32(Common.enumAction.Modify))||(ckb_ModifyPassword.Checked == true))
 			{
 				User.LoginPassword	= txt_Password.Text.Trim();
 			}
@@ -215,7 +215,7 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 
 		private void Prmopt(int nReturnNumber)
 		{
-			if(nReturnNumber == Convert.ToInt32(UserSystem.enumUserSystemPrompt.emSameLoginName))
+			if(nReturnNumber == Convert.ToInt32(UserSystem.enumUserSystemPrompt.SameLoginName))
 			{
 				Response.Write("<script>alert('存在相同的登录名！');</script>");
 				return;
@@ -258,7 +258,7 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 				Response.Write("<script>alert('请选择相应的角色！');</script>");
 				return;
 			}
-			if(Convert.ToInt32(ViewState["Action"]) != Convert.ToInt32(Common.enumAction.AddAction))
+			if(Convert.ToInt32(ViewState["Action"]) != Convert.ToInt32(Common.enumAction.Add))
 			{
 				ModifyUser();
 			}

@@ -140,6 +140,17 @@ namespace PELVAVIO.WDS.Common
 	}
 	#endregion
 
+	#region 枚举打折
+	/// <summary>
+	/// 菜肴类别是否打折 枚举类型
+	/// </summary>
+	public enum enumAbate
+	{
+		NoUeseAbate=0,
+		UseAbate=1
+	}
+	#endregion
+
 	#region 台位结构
 	/// <summary>
 	/// 台位结构
