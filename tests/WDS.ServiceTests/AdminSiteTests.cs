@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Specialized;
+using System.Data;
 using System.Text.RegularExpressions;
 using Xunit;
+using WS = PELVAVIO.WDS.WDSClient.WDSWebService;
 
 namespace WDS.Tests
 {
@@ -149,6 +151,65 @@ namespace WDS.Tests
 			Site.Get("../SystemSet/DataBaseBR.aspx");
 			Site.Post(new NameValueCollection { { "txt_ServerName", "localhost" }, { "txt_Password", "wds" } }, "cmd_Backup");
 			Assert.Contains("alert('备份成功！')", Site.Html);
+		}
+
+		[Fact]
+		public void OrderFromThePdaIsServedReturnedAndCompleted()
+		{
+			WS.WDSWebServiceManage Service = new WS.WDSWebServiceManage();
+			Service.AddNewOrder(ServiceTests.NewOrder(2), ServiceTests.Lines(Service, (int)WS.enumOrderDetailStatus.Printed, 1, 3));
+			WS.structOrder OrderObj = Service.GetOrderDetail(Service.GetTableDetail(2).CurrentOrderID);
+
+			SiteClient Site = LogIn();
+			Site.Get("../Order/OrderList.aspx");
+			Site.Post(new NameValueCollection { { "drp_OrderStatus", "4" }, { "drp_Area", "0" }, { "drp_Table", "2" } }, "cmd_Search");
+			Assert.Contains(">" + OrderObj.OrderCode + "</a>", Site.Html);
+			Site.Post(new NameValueCollection { { "drp_OrderStatus", "8" }, { "drp_Area", "0" }, { "drp_Table", "2" } }, "cmd_Search");
+			Assert.DoesNotContain(">" + OrderObj.OrderCode + "</a>", Site.Html);
+
+			Site.Get("ServingOrder.aspx?OrderID=" + OrderObj.OrderID);
+			Assert.Contains(OrderObj.OrderCode, Site.Html);
+			string strServe = Regex.Match(Site.Html, "__doPostBack\\(&#39;(dg_OrderDetailWait\\$ctl\\d+\\$ctl\\d+)&#39;,&#39;&#39;\\)\">上菜").Groups[1].Value;
+			Site.Post(new NameValueCollection { { "__EVENTTARGET", strServe } }, null);
+			Site.Post(new NameValueCollection(), Site.InRow("青岛啤酒", "cmd_Untread"));
+			Assert.Contains("window.close()", Site.Html);
+
+			OrderObj = Service.GetOrderDetail(OrderObj.OrderID);
+			Assert.Equal((int)WS.enumOrderStatus.Billing, OrderObj.OrderStatus.OrderStatusID);
+			DataTable dtLines = Service.GetOrderDetailList(OrderObj.OrderID).Tables[0];
+			Assert.Equal(1, dtLines.Rows.Count);
+			Assert.Equal((int)WS.enumOrderDetailStatus.Completed, Convert.ToInt32(dtLines.Rows[0]["OrderDetailStatusID"]));
+			Service.ClearTable(2, OrderObj.OrderID);
+		}
+
+		[Fact]
+		public void TableIsBilledWithADiscountAndItsReceiptPrinted()
+		{
+			WS.WDSWebServiceManage Service = new WS.WDSWebServiceManage();
+			Service.AddNewOrder(ServiceTests.NewOrder(3), ServiceTests.Lines(Service, (int)WS.enumOrderDetailStatus.Printed, 1, 3));
+			int nOrderID = Service.GetTableDetail(3).CurrentOrderID;
+
+			SiteClient Site = LogIn();
+			string strPayMethod = NewName();
+			Site.Get("../SystemSet/PayMethod.aspx");
+			Site.Post(new NameValueCollection { { "txt_PayMethodName", strPayMethod }, { "txt_Abate", "90" } }, "cmd_Add");
+
+			Site.Get("../Bill/BillTable.aspx");
+			Assert.Contains("BillDetail.aspx?TableID=3&#39;", Site.Html);
+			Site.Get("BillDetail.aspx?TableID=3");
+			Assert.Contains("<span id=\"lbl_TotalMoney\">￥72.00</span>", Site.Html);
+			string strPayMethodID = Regex.Match(Site.Html, "<option value=\"(\\d+)\">" + strPayMethod + "</option>").Groups[1].Value;
+			Site.Post(new NameValueCollection { { "drp_PayMethod", strPayMethodID }, { "__EVENTTARGET", "drp_PayMethod" } }, null);
+			// 宫保鸡丁 56.00 takes the discount, 青岛啤酒 16.00 does not: 56 × 90% + 16 = 66.40.
+			Assert.Contains("<span id=\"lbl_ShouldPayMoney\">66.40</span>", Site.Html);
+			Site.Post(new NameValueCollection(), "cmd_Print");
+			string strBillID = Regex.Match(Site.Html, "BillPrinter.aspx\\?BillID=(\\d+)").Groups[1].Value;
+
+			WS.structOrder OrderObj = Service.GetOrderDetail(nOrderID);
+			Assert.Equal((int)WS.enumOrderStatus.Billed, OrderObj.OrderStatus.OrderStatusID);
+			Assert.Equal(WS.enumTableStatus.Free, Service.GetTableDetail(3).TableStatus);
+			Site.Get("BillPrinter.aspx?BillID=" + strBillID);
+			Assert.Contains("<span id=\"lbl_RealPayMoneyLarge\">陆拾陆元整</span>", Site.Html);
 		}
 	}
 }

@@ -22,9 +22,9 @@ namespace WDS.Tests
 		/// The PDA's order-line table (CData.InitialOrderDetail) with one line of two for each dish,
 		/// filled from the menu the PDA downloads.
 		/// </summary>
-		private DataSet Lines(int nStatusID, params int[] DishIDs)
+		internal static DataSet Lines(WS.WDSWebServiceManage Service, int nStatusID, params int[] DishIDs)
 		{
-			DataTable dtMenu = m_Service.GetDishList().Tables[0];
+			DataTable dtMenu = Service.GetDishList().Tables[0];
 			DataTable dt = new DataTable();
 			foreach (string strColumn in new string[] { "DishID", "DishName", "DishQuantity", "DishPrice", "DishTotalPrice",
 				"DishClassID", "DishCookTypeID", "DishCookTypeName", "DishTasteID", "DishTasteName", "CustomerRequire",
@@ -43,7 +43,7 @@ namespace WDS.Tests
 			return ds;
 		}
 
-		private static WS.structOrder NewOrder(int nTableID)
+		internal static WS.structOrder NewOrder(int nTableID)
 		{
 			WS.structOrder OrderObj = new WS.structOrder();
 			OrderObj.TableID = nTableID;
@@ -97,7 +97,7 @@ namespace WDS.Tests
 		{
 			DateTime dtStart = DateTime.Now.AddSeconds(-1);
 			int nTableID = 1;
-			m_Service.AddNewOrder(NewOrder(nTableID), Lines((int)WS.enumOrderDetailStatus.Printed, 1, 3));
+			m_Service.AddNewOrder(NewOrder(nTableID), Lines(m_Service, (int)WS.enumOrderDetailStatus.Printed, 1, 3));
 			m_Service.FullTable(nTableID);
 
 			WS.structTable TableObj = m_Service.GetTableDetail(nTableID);
@@ -113,7 +113,7 @@ namespace WDS.Tests
 		public void HeldOrderIsSentLater()
 		{
 			int nTableID = 2;
-			m_Service.DelayOrder(NewOrder(nTableID), Lines((int)WS.enumOrderDetailStatus.Ordered, 1));
+			m_Service.DelayOrder(NewOrder(nTableID), Lines(m_Service, (int)WS.enumOrderDetailStatus.Ordered, 1));
 			int nOrderID = m_Service.GetTableDetail(nTableID).CurrentOrderID;
 
 			DataSet dsLines = m_Service.GetOrderDetailList(nOrderID);
@@ -131,7 +131,7 @@ namespace WDS.Tests
 		{
 			int nFromID = 3;
 			int nToID = 4;
-			m_Service.AddNewOrder(NewOrder(nFromID), Lines((int)WS.enumOrderDetailStatus.Printed, 1));
+			m_Service.AddNewOrder(NewOrder(nFromID), Lines(m_Service, (int)WS.enumOrderDetailStatus.Printed, 1));
 			int nOrderID = m_Service.GetTableDetail(nFromID).CurrentOrderID;
 
 			// Moved as the PDA does it: the old table cleared, the free one filled and both linked.
@@ -145,9 +145,9 @@ namespace WDS.Tests
 
 			// Merged as the PDA does it: the carried lines are sent into the occupied table's order.
 			int nOtherID = 5;
-			m_Service.DelayOrder(NewOrder(nOtherID), Lines((int)WS.enumOrderDetailStatus.Ordered, 3));
+			m_Service.DelayOrder(NewOrder(nOtherID), Lines(m_Service, (int)WS.enumOrderDetailStatus.Ordered, 3));
 			m_Service.ClearTable(nOtherID, m_Service.GetTableDetail(nOtherID).CurrentOrderID);
-			m_Service.DelayToPrint(m_Service.GetOrderDetail(nOrderID), Lines((int)WS.enumOrderDetailStatus.Printed, 3));
+			m_Service.DelayToPrint(m_Service.GetOrderDetail(nOrderID), Lines(m_Service, (int)WS.enumOrderDetailStatus.Printed, 3));
 			Assert.Equal(2, m_Service.GetOrderDetailList(nOrderID).Tables[0].Rows.Count);
 			Assert.Equal(WS.enumTableStatus.Free, m_Service.GetTableDetail(nOtherID).TableStatus);
 			m_Service.ClearTable(nToID, nOrderID);
@@ -157,7 +157,7 @@ namespace WDS.Tests
 		public void ClearedTableIsFree()
 		{
 			int nTableID = 6;
-			m_Service.AddNewOrder(NewOrder(nTableID), Lines((int)WS.enumOrderDetailStatus.Printed, 1));
+			m_Service.AddNewOrder(NewOrder(nTableID), Lines(m_Service, (int)WS.enumOrderDetailStatus.Printed, 1));
 			WS.structTable TableObj = m_Service.GetTableDetail(nTableID);
 			m_Service.ClearTable(nTableID, TableObj.CurrentOrderID);
 			TableObj = m_Service.GetTableDetail(nTableID);

@@ -24,27 +24,50 @@ namespace WDS.Tests
 		}
 
 		/// <summary>
-		/// Posts the current page's form back to it: its hidden fields, the given fields and the
-		/// image button pressed (name.x / name.y), or the postback target (__EVENTTARGET).
+		/// Posts the current page's form back to it as a browser does: its fields with their values
+		/// (checked boxes only, the selected option of each list), the given fields in their place,
+		/// and the image button pressed (name.x / name.y) or the postback target (__EVENTTARGET).
 		/// </summary>
 		internal string Post(NameValueCollection Fields, string strButton)
 		{
-			StringBuilder sbBody = new StringBuilder();
-			foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+			NameValueCollection Form = new NameValueCollection();
+			foreach (Match Input in Regex.Matches(Html, "<input [^>]*>"))
 			{
-				if (Fields[m.Groups[1].Value] == null)
+				NameValueCollection Attributes = new NameValueCollection();
+				foreach (Match Attribute in Regex.Matches(Input.Value, "([\\w-]+)=\"([^\"]*)\""))
 				{
-					Fields[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
+					Attributes[Attribute.Groups[1].Value] = HttpUtility.HtmlDecode(Attribute.Groups[2].Value);
 				}
+				string strType = Attributes["type"] ?? "text";
+				if (Attributes["name"] == null || strType == "image" || strType == "submit" || Attributes["disabled"] != null
+					|| ((strType == "checkbox" || strType == "radio") && Attributes["checked"] == null))
+				{
+					continue;
+				}
+				Form[Attributes["name"]] = Attributes["value"] ?? (strType == "checkbox" || strType == "radio" ? "on" : "");
 			}
-			if (strButton != null)
+			foreach (Match Select in Regex.Matches(Html, "<select name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
 			{
-				Fields[strButton + ".x"] = "5";
-				Fields[strButton + ".y"] = "5";
+				Match Option = Regex.Match(Select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+				if (!Option.Success)
+				{
+					Option = Regex.Match(Select.Groups[2].Value, "<option value=\"([^\"]*)\"");
+				}
+				Form[Select.Groups[1].Value] = HttpUtility.HtmlDecode(Option.Groups[1].Value);
 			}
 			foreach (string strKey in Fields.AllKeys)
 			{
-				sbBody.Append(sbBody.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(strKey)).Append('=').Append(HttpUtility.UrlEncode(Fields[strKey]));
+				Form[strKey] = Fields[strKey];
+			}
+			if (strButton != null)
+			{
+				Form[strButton + ".x"] = "5";
+				Form[strButton + ".y"] = "5";
+			}
+			StringBuilder sbBody = new StringBuilder();
+			foreach (string strKey in Form.AllKeys)
+			{
+				sbBody.Append(sbBody.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(strKey)).Append('=').Append(HttpUtility.UrlEncode(Form[strKey]));
 			}
 			return Send(Url, sbBody.ToString());
 		}
