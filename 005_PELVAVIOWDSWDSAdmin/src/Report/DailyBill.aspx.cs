@@ -259,7 +259,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			}
 			
 
-			ViewState["Filter"] = "BillDate > '" + Convert.ToDateTime(BeginDate).ToString("yyyy/MM/dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo) + "' AND BillDate < '" + Convert.ToDateTime(EndDate).AddDays(1).ToString("yyyy/MM/dd",DateTimeFormatInfo.InvariantInfo) + "'";
+			ViewState["Filter"] = "BillDate >= '" + Convert.ToDateTime(BeginDate).ToString("yyyy/MM/dd HH:mm:ss",DateTimeFormatInfo.InvariantInfo) + "' AND BillDate < '" + Convert.ToDateTime(EndDate).AddDays(1).ToString("yyyy/MM/dd",DateTimeFormatInfo.InvariantInfo) + "'";
 
 			//载入数据
 			LoadData();

@@ -111,8 +111,8 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			{
 				Labels[i]=Convert.ToDateTime(dv[i]["OrderDate"]).ToString("M/d");
 			}
-			((XAxis)pane.XAxis).TextLabels = Labels;
-			pane.FontSpec.Size=18;
+			((XAxis)pane.XAxis).Scale.TextLabels = Labels;
+			pane.Title.FontSpec.Size=18;
 			
 			//设置图例
 			pane.Legend.IsVisible=true;
@@ -121,13 +121,13 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			pane.Legend.Position=LegendPos.Bottom;
 			pane.Legend.Fill.IsVisible=false;
 			pane.Legend.FontSpec.Fill.IsVisible=false;
-			pane.PaneFill = new Fill( Color.White, Color.WhiteSmoke, 0.0F );
-			pane.AxisFill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F );
-			((Axis)pane.XAxis).IsShowGrid = false;
-			((Axis)pane.YAxis).IsShowGrid = false;
+			pane.Fill = new Fill( Color.White, Color.WhiteSmoke, 0.0F );
+			pane.Chart.Fill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F );
+			((Axis)pane.XAxis).MajorGrid.IsVisible = false;
+			((Axis)pane.YAxis).MajorGrid.IsVisible = false;
 			((Axis)pane.XAxis).Color=Color.LightGray;
 			((Axis)pane.YAxis).Color=Color.LightGray;
-			pane.PaneBorder.Color=Color.FromArgb(200,200,200); 
+			pane.Border.Color=Color.FromArgb(200,200,200); 
 			// Rescales the axes to the added data, so it comes after all the bars and labels are
 			// set.
 			pane.AxisChange(g);

@@ -68,16 +68,16 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				// other session value apply to this one render only.
 				Session.Abandon();
 			}
-			pane.Title="每日销售";
-			pane.PaneFill = new Fill(Color.White, Color.WhiteSmoke, 0f);
-			pane.PaneBorder.Color = Color.FromArgb(200, 200, 200);
-			pane.FontSpec.Size = 16;//文本
+			pane.Title.Text="每日销售";
+			pane.Fill = new Fill(Color.White, Color.WhiteSmoke, 0f);
+			pane.Border.Color = Color.FromArgb(200, 200, 200);
+			pane.Title.FontSpec.Size = 16;//文本
  
 			// Set the Axis colors, and give the scales a gradient
-			pane.AxisBorder.IsVisible = true;
-			pane.AxisBorder.Color = Color.DarkGray;
-			pane.AxisBorder.PenWidth = 2;
-			pane.AxisFill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90f );
+			pane.Chart.Border.IsVisible = true;
+			pane.Chart.Border.Color = Color.DarkGray;
+			pane.Chart.Border.Width = 2;
+			pane.Chart.Fill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90f );
 
 			// Set the legend style & postion
 			pane.Legend.Position = LegendPos.Right;

@@ -71,6 +71,8 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 			//實收金額 = 餐廳帳單+廚房帳單
 			DataView dv_Detail = vo.EveryDayOrderDetail().DefaultView;
+			// Grid items are numbered within the page; the view's rows from the page's first one.
+			int offset = dg_Money.AllowPaging ? dg_Money.CurrentPageIndex * dg_Money.PageSize : 0;
 			for(int i=0 ; i < dg_Money.Items.Count ; i++)
 			{
 				// Cell 0 holds the day as link text. That text is used both as the row filter
@@ -105,30 +107,30 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 					dg_Money.Items[i].Cells[1].Text = "￥0.00";
 				}
                 //2005-5-9----------------------start
-                if (dv[i]["SpecialPayMoney"] == System.DBNull.Value)
+                if (dv[offset + i]["SpecialPayMoney"] == System.DBNull.Value)
                 {
                     // DBNull is replaced by 0 in the row itself, because Convert.ToDecimal throws
                     // on DBNull.
-                    dv[i]["SpecialPayMoney"] = 0;
+                    dv[offset + i]["SpecialPayMoney"] = 0;
                 }
-                if (dv[i]["AbateMoney"] == System.DBNull.Value)
+                if (dv[offset + i]["AbateMoney"] == System.DBNull.Value)
                 {
-                    dv[i]["AbateMoney"] = 0;
+                    dv[offset + i]["AbateMoney"] = 0;
                 }
-                if (dv[i]["FreeMoney"] == System.DBNull.Value)
+                if (dv[offset + i]["FreeMoney"] == System.DBNull.Value)
                 {
-                    dv[i]["FreeMoney"] = 0;
+                    dv[offset + i]["FreeMoney"] = 0;
                 }
-                if (dv[i]["TickMoney"] == System.DBNull.Value)
+                if (dv[offset + i]["TickMoney"] == System.DBNull.Value)
                 {
-                    dv[i]["TickMoney"] = 0;
+                    dv[offset + i]["TickMoney"] = 0;
                 }
                 // Real amount = bar + kitchen + special pay − abate − free − tick. For example,
                 // 1200 + 800 + 50 − 100 − 30 − 20 = 1900.
-                decRealPayMoney = decRealPayMoney + System.Convert.ToDecimal(dv[i]["SpecialPayMoney"]);
-                decRealPayMoney = decRealPayMoney - System.Convert.ToDecimal(dv[i]["AbateMoney"]);
-                decRealPayMoney = decRealPayMoney - System.Convert.ToDecimal(dv[i]["FreeMoney"]);
-                decRealPayMoney = decRealPayMoney - System.Convert.ToDecimal(dv[i]["TickMoney"]);
+                decRealPayMoney = decRealPayMoney + System.Convert.ToDecimal(dv[offset + i]["SpecialPayMoney"]);
+                decRealPayMoney = decRealPayMoney - System.Convert.ToDecimal(dv[offset + i]["AbateMoney"]);
+                decRealPayMoney = decRealPayMoney - System.Convert.ToDecimal(dv[offset + i]["FreeMoney"]);
+                decRealPayMoney = decRealPayMoney - System.Convert.ToDecimal(dv[offset + i]["TickMoney"]);
                 //------------------------end-----------------------
 
 				if( decRealPayMoney == 0)
@@ -288,8 +290,8 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 								
 			//依搜尋條件排序
 			this.ViewState["Filter"] = "OrderDate >= '" + strBeginDate + "'AND OrderDate <= '" + strFinishDate + "'";
-			// Also kept in Session under "DailyMoney", so it outlives this page's ViewState.
-			Session["DailyMoney"] = this.ViewState["Filter"];
+			// Also kept in Session under "Filter", where the daily takings chart reads it.
+			Session["Filter"] = this.ViewState["Filter"];
 			this.LoadData();
 		}
 

@@ -130,9 +130,9 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				// the same label.
 				aDate[j] = System.Convert.ToDateTime(dv[j]["OrderDate"]).ToString("M/d");
 			}
-			pane.XAxis.TextLabels = aDate;
+			pane.XAxis.Scale.TextLabels = aDate;
 
-			pane.FontSpec.Size = 18f;
+			pane.Title.FontSpec.Size = 18f;
 			pane.Legend.IsVisible = true;
 			pane.Legend.FontSpec.Size = 18f;
 			pane.Legend.Border.IsVisible = false;
@@ -141,17 +141,17 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			pane.Legend.FontSpec.Fill.IsVisible = false;
 
 			//Fill the pane background and axis background
-			pane.PaneFill = new Fill( Color.White, Color.WhiteSmoke, 0F );
-			pane.AxisFill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F);
-			pane.XAxis.IsShowGrid = false;
-			pane.YAxis.IsShowGrid = false;
+			pane.Fill = new Fill( Color.White, Color.WhiteSmoke, 0F );
+			pane.Chart.Fill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F);
+			pane.XAxis.MajorGrid.IsVisible = false;
+			pane.YAxis.MajorGrid.IsVisible = false;
 
 			//改Ａｘｉｓ的顏色
 			pane.XAxis.Color = Color.LightGray;
 			pane.YAxis.Color = Color.LightGray;
 			
 			// 改BORDER的顏色
-			pane.PaneBorder.Color = Color.FromArgb( 200, 200, 200 );
+			pane.Border.Color = Color.FromArgb( 200, 200, 200 );
 			
 			//以上設定完成，重設自動尺標
 			pane.AxisChange( g );

@@ -127,7 +127,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 			DataView dv_Type = vo.EveryDayTableTypeCount().DefaultView;
 			// Counts only tables of the Table type from enumTableType.
-			dv_Type.RowFilter = strWhere + " AND TableTypeID = " + Convert.ToInt32(PELVAVIO.WDS.Common.enumTableType.Table);
+			dv_Type.RowFilter = strWhere + " AND TableTypeID = " + Convert.ToInt32(PELVAVIO.WDS.Common.enumTableType.Cabby);
 			if(dv_Type.Count != 0 && dv_Type[0]["TableCount"] != System.DBNull.Value)
 			{
 				lbl_TableType.Text = dv_Type[0]["TableCount"].ToString();

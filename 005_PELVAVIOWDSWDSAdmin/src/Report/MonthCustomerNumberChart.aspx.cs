@@ -64,10 +64,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				// becomes the label "3/1".
 				x1[i] = Convert.ToDateTime(dv[i]["OrderDate"].ToString() + "/01").ToString("M/d");
 			}
-			pane.XAxis.TextLabels=x1;
+			pane.XAxis.Scale.TextLabels=x1;
 
 			//添加线条
-			pane.FontSpec.Size=18.0F; 
+			pane.Title.FontSpec.Size=18.0F; 
 			// The line reuses y5 so it traces the tops of the bars.
 			LineItem curve2 = pane.AddCurve("", null, y5, Color.Black, SymbolType.Circle);   
 			curve2.Line.Fill = new Fill(Color.White, Color.LightSkyBlue, -45F);
@@ -82,18 +82,18 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			pane.Legend.Position = ZedGraph.LegendPos.Bottom;
 			pane.Legend.Fill.IsVisible=false;
 			pane.Legend.FontSpec.Fill.IsVisible=false;
-			pane.PaneFill = new Fill(Color.White, Color.WhiteSmoke, 0.0F);
-			pane.AxisFill = new Fill(Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90.0F);
+			pane.Fill = new Fill(Color.White, Color.WhiteSmoke, 0.0F);
+			pane.Chart.Fill = new Fill(Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90.0F);
 			
 			//设置横纵坐标的格网
-			pane.XAxis.IsShowGrid = false;
-			pane.YAxis.IsShowGrid = false;
+			pane.XAxis.MajorGrid.IsVisible = false;
+			pane.YAxis.MajorGrid.IsVisible = false;
 			//设置横纵坐标的颜色
 			pane.XAxis.Color=Color.LightGray;
 			pane.YAxis.Color=Color.LightGray;
 
 			//设置外框颜色
-			pane.PaneBorder.Color = System.Drawing.Color.FromArgb(200, 200, 200);
+			pane.Border.Color = System.Drawing.Color.FromArgb(200, 200, 200);
 			//绘图
 			pane.AxisChange(g);
 		}

@@ -66,8 +66,8 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			{
 				// The invariant format keeps the "yyyy/MM/dd" slashes whatever the server culture
 				// is.
-				Session["BeginTime"] = Convert.ToDateTime(drp_Year.SelectedValue+"/"+drp_Month.SelectedValue+"/01'").ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo);
-				Session["EndTime"] = (Convert.ToDateTime(drp_Year.SelectedValue+"/"+drp_Month.SelectedValue+"/01'")).AddMonths(1).ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo); 
+				Session["BeginTime"] = Convert.ToDateTime(drp_Year.SelectedValue+"/"+drp_Month.SelectedValue+"/01").ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo);
+				Session["EndTime"] = (Convert.ToDateTime(drp_Year.SelectedValue+"/"+drp_Month.SelectedValue+"/01")).AddMonths(1).ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo); 
 			}
 			else
 			{

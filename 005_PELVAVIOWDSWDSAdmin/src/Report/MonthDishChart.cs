@@ -73,15 +73,15 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				micds = miscomm.GetTimeSpanDish("2005/08/01","2046/07/30").DefaultView;
 			}
 
-			pane.Title = "销售排行";
-			pane.PaneFill = new Fill( Color.White, Color.WhiteSmoke, 0F);
-			pane.PaneBorder.Color = Color.FromArgb( 200, 200, 200 );
-			pane.FontSpec.Size = 16f;
+			pane.Title.Text = "销售排行";
+			pane.Fill = new Fill( Color.White, Color.WhiteSmoke, 0F);
+			pane.Border.Color = Color.FromArgb( 200, 200, 200 );
+			pane.Title.FontSpec.Size = 16f;
 
-			pane.AxisBorder.IsVisible = true;
-			pane.AxisBorder.Color = Color.DarkGray;
-			pane.AxisBorder.PenWidth = 2F;
-			pane.AxisFill = new Fill( Color.FromArgb( 255, 255, 245 ),
+			pane.Chart.Border.IsVisible = true;
+			pane.Chart.Border.Color = Color.DarkGray;
+			pane.Chart.Border.Width = 2F;
+			pane.Chart.Fill = new Fill( Color.FromArgb( 255, 255, 245 ),
 				Color.FromArgb( 255, 255, 190 ), 90F );
 
 			pane.Legend.Position = LegendPos.Right;

@@ -160,11 +160,11 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			}
 
 			//定义横坐标属性
-			pane.XAxis.TextLabels = categories1;
+			pane.XAxis.Scale.TextLabels = categories1;
 
 
 			//设置刻度文本大小
-			pane.FontSpec.Size = 18;
+			pane.Title.FontSpec.Size = 18;
 
 			LineItem myCurve   = pane.AddCurve( "", null, y2, Color.Black, SymbolType.Circle);
     
@@ -186,16 +186,16 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			pane.Legend.Fill.IsVisible = false;
 			pane.Legend.FontSpec.Fill.IsVisible = false;
 			
-			pane.PaneFill = new Fill( Color.White, Color.WhiteSmoke, 0F);
-			pane.AxisFill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F );
+			pane.Fill = new Fill( Color.White, Color.WhiteSmoke, 0F);
+			pane.Chart.Fill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F );
 
-			pane.XAxis.IsShowGrid = false;
-			pane.YAxis.IsShowGrid = false;
+			pane.XAxis.MajorGrid.IsVisible = false;
+			pane.YAxis.MajorGrid.IsVisible = false;
 			
 			pane.XAxis.Color = Color.LightGray;
 			pane.YAxis.Color = Color.LightGray;
 
-			pane.PaneBorder.Color = Color.FromArgb(200,200,200);
+			pane.Border.Color = Color.FromArgb(200,200,200);
 			
 			pane.AxisChange(g);
 		}

@@ -29,7 +29,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				ViewState["UserID"]=Request.Cookies["LogonInfo"]["UserID"];
 				ViewState["LoginName"]=Request.Cookies["LogonInfo"]["LoginName"];
 
-				if(!CheckPrivilege(PELVAVIO.Common.UserSystem.enumOperation.Read, PELVAVIO.Common.UserSystem.enumResource.ReportFunction))
+				if(!CheckPrivilege(PELVAVIO.Common.UserSystem.enumOperation.Read, PELVAVIO.Common.UserSystem.enumResource.Report))
 				{
 					//没有权限
 					Response.Redirect("../Main/MainForm.aspx");

@@ -173,10 +173,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				labels[ i ] = System.Convert.ToDateTime(DV[i]["BeginDate"]).ToString("M/d");
 			
 			// set the labels for the category values
-			pane.XAxis.TextLabels = labels;
+			pane.XAxis.Scale.TextLabels = labels;
 
 			//共通文字大小
-			pane.FontSpec.Size = 18;
+			pane.Title.FontSpec.Size = 18;
 
 			//是否顯示圖例
 			pane.Legend.IsVisible = true;
@@ -196,13 +196,13 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			//排除圖例於文字的填充色			
 			pane.Legend.FontSpec.Fill.IsVisible = false;
 
-			pane.PaneFill = new ZedGraph.Fill(Color.White, Color.WhiteSmoke, 0);
-			pane.AxisFill = new ZedGraph.Fill( Color.FromArgb( 255, 255, 245 ),Color.FromArgb(255,255,190), 90f );
-			pane.XAxis.IsShowGrid = false;
-			pane.YAxis.IsShowGrid = false;
+			pane.Fill = new ZedGraph.Fill(Color.White, Color.WhiteSmoke, 0);
+			pane.Chart.Fill = new ZedGraph.Fill( Color.FromArgb( 255, 255, 245 ),Color.FromArgb(255,255,190), 90f );
+			pane.XAxis.MajorGrid.IsVisible = false;
+			pane.YAxis.MajorGrid.IsVisible = false;
 			pane.XAxis.Color = Color.LightGray;
 			pane.YAxis.Color = Color.LightGray;
-			pane.PaneBorder.Color = Color.FromArgb(200, 200, 200);
+			pane.Border.Color = Color.FromArgb(200, 200, 200);
 
 			// This must run after all curves and labels are added, so the axis ranges are computed
 			// from them.

@@ -61,7 +61,8 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			if(this.txt_EndDate.Text != "")
 			{
 				StrEndDate = this.txt_EndDate.Text.Trim();
-				this.Session["EndTime"] = StrEndDate;
+				// The span ends before its last argument, so the end day is passed as the day after it.
+				this.Session["EndTime"] = System.Convert.ToDateTime(StrEndDate).AddDays(1).ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo);
 			}
 
 			this.ViewState["Filter"] = "OrderDate >= '" + StrBeginDate + "' AND OrderDate < '" + System.Convert.ToDateTime(StrEndDate).AddDays(1).ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo) + "'";

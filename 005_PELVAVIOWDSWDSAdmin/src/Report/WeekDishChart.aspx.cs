@@ -77,19 +77,19 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				dvDish = mReport.GetTimeSpanDish("2005/08/01","2046/07/30").DefaultView;
 			}
 
-			pane.Title = "销售排行";
+			pane.Title.Text = "销售排行";
 
 			//设置填充方式
-			pane.PaneFill = new Fill(Color.White, Color.WhiteSmoke, 0.0f);				
+			pane.Fill = new Fill(Color.White, Color.WhiteSmoke, 0.0f);				
 			//设置外围边界线
-			pane.PaneBorder.Color = Color.FromArgb(200,200,200);
+			pane.Border.Color = Color.FromArgb(200,200,200);
 			//设置标题字体大小
-			pane.FontSpec.Size=16;
+			pane.Title.FontSpec.Size=16;
 			//设置图表区
-			pane.AxisBorder.IsVisible  = true;
-			pane.AxisBorder.Color = Color.DarkGray;
-			pane.AxisBorder.PenWidth = 2;
-			pane.AxisFill = new Fill(Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90.0f );
+			pane.Chart.Border.IsVisible  = true;
+			pane.Chart.Border.Color = Color.DarkGray;
+			pane.Chart.Border.Width = 2;
+			pane.Chart.Fill = new Fill(Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90.0f );
 			//设置图列
 			pane.Legend.Position = LegendPos.Right;
 			pane.Legend.Fill.IsVisible = false;

@@ -228,22 +228,22 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			{
 				Text[i] = Convert.ToDateTime(dvWeek[i]["BeginDate"]).ToString("M/d");
 			}
-			pane.XAxis.TextLabels = Text;
+			pane.XAxis.Scale.TextLabels = Text;
 
-			pane.FontSpec.Size = 18.0F;
+			pane.Title.FontSpec.Size = 18.0F;
 			pane.Legend.IsVisible = true;
 			pane.Legend.FontSpec.Size = 18.0F;
 			pane.Legend.Border.IsVisible = false;
 			pane.Legend.Position = ZedGraph.LegendPos.Right;
 			pane.Legend.Fill.IsVisible = false;
 			pane.Legend.FontSpec.Fill.IsVisible = false;
-			pane.PaneFill = new Fill(Color.White, Color.WhiteSmoke, 0F);
-			pane.AxisFill = new Fill(Color.FromArgb(255, 255, 245), Color.FromArgb(255,255,190), 90F);
-			pane.XAxis.IsShowGrid = false;
-			pane.YAxis.IsShowGrid = false;
+			pane.Fill = new Fill(Color.White, Color.WhiteSmoke, 0F);
+			pane.Chart.Fill = new Fill(Color.FromArgb(255, 255, 245), Color.FromArgb(255,255,190), 90F);
+			pane.XAxis.MajorGrid.IsVisible = false;
+			pane.YAxis.MajorGrid.IsVisible = false;
 			pane.XAxis.Color = Color.LightGray;
 			pane.YAxis.Color = Color.LightGray;
-			pane.PaneBorder.Color = Color.FromArgb(200, 200, 200);
+			pane.Border.Color = Color.FromArgb(200, 200, 200);
 
 			//改变坐标轴的比例，以适应修改后的数据。
 			pane.AxisChange(g);

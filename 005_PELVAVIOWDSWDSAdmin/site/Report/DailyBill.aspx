@@ -1,0 +1,36 @@
+<%@ Page language="c#" AutoEventWireup="false" Inherits="PELVAVIO.WDS.WDSAdmin.Report.DailyBill" %>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+<title>每日账单</title>
+<link href="../Style.css" rel="stylesheet" type="text/css">
+</head>
+<body>
+<form id="MainForm" method="post" runat="server">
+开始：<asp:TextBox id="txt_BeginDate" runat="server" Columns="10" /> 结束：<asp:TextBox id="txt_EndDate" runat="server" Columns="10" /> <asp:ImageButton id="cmd_Search" runat="server" ImageUrl="../Image/blank.gif" AlternateText="查询" ToolTip="查询" /> <asp:ImageButton id="cmd_Excel" runat="server" ImageUrl="../Image/blank.gif" AlternateText="导出Excel" ToolTip="导出Excel" />
+<asp:CompareValidator id="cv_BeginDate" runat="server" ControlToValidate="txt_BeginDate" Type="Date" Operator="DataTypeCheck" ErrorMessage="日期格式错误" Display="Dynamic" />
+<asp:CompareValidator id="cv_EndDate" runat="server" ControlToValidate="txt_EndDate" Type="Date" Operator="DataTypeCheck" ErrorMessage="日期格式错误" Display="Dynamic" />
+<asp:Label id="lbl_NoItem" runat="server" Text="没有账单" Visible="False" />
+<asp:DataGrid id="dg_Bill" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="15" CssClass="Grid">
+<PagerStyle Visible="False" />
+<Columns>
+<asp:TemplateColumn HeaderText="账单号"><ItemTemplate><asp:LinkButton id="cmd_Detail" runat="server" Text='<%# DataBinder.Eval(Container.DataItem, "BillCode") %>' /></ItemTemplate></asp:TemplateColumn>
+<asp:BoundColumn DataField="TableName" HeaderText="桌名" />
+<asp:BoundColumn DataField="TotalMoney" HeaderText="菜单总额" DataFormatString="{0:0.00}" />
+<asp:BoundColumn DataField="FreeMoney" HeaderText="免单" DataFormatString="{0:0.00}" />
+<asp:BoundColumn DataField="AbateMoney" HeaderText="折扣" DataFormatString="{0:0.00}" />
+<asp:BoundColumn DataField="SpecialPayMoney" HeaderText="包间" DataFormatString="{0:0.00}" />
+<asp:BoundColumn DataField="OtherMoney" HeaderText="其它" DataFormatString="{0:0.00}" />
+<asp:BoundColumn DataField="TickMoney" HeaderText="签单" DataFormatString="{0:0.00}" />
+<asp:BoundColumn DataField="RealPayMoney" HeaderText="实付" DataFormatString="{0:0.00}" />
+<asp:BoundColumn DataField="BillTime" HeaderText="结账时间" DataFormatString="{0:yyyy/MM/dd HH:mm}" />
+<asp:BoundColumn DataField="AnnulusName" HeaderText="班次" />
+<asp:BoundColumn DataField="OrderID" ItemStyle-CssClass="Hidden" HeaderStyle-CssClass="Hidden" />
+</Columns>
+</asp:DataGrid>
+<table id="ChangePage" runat="server"><tr><td>
+<asp:ImageButton id="cmd_First" runat="server" ImageUrl="../Image/blank.gif" AlternateText="首页" ToolTip="首页" /> <asp:ImageButton id="cmd_Pre" runat="server" ImageUrl="../Image/blank.gif" AlternateText="上页" ToolTip="上页" /> 第<asp:Label id="lbl_NowPage" runat="server" />页/共<asp:Label id="lbl_TotalPage" runat="server" />页 <asp:ImageButton id="cmd_Next" runat="server" ImageUrl="../Image/blank.gif" AlternateText="下页" ToolTip="下页" /> <asp:ImageButton id="cmd_Last" runat="server" ImageUrl="../Image/blank.gif" AlternateText="末页" ToolTip="末页" />
+</td></tr></table>
+</form>
+</body>
+</html>

@@ -1,0 +1,3 @@
+<%@ Page language="c#" AutoEventWireup="false" Inherits="PELVAVIO.WDS.WDSAdmin.Report.MonthCustomerNumberChart" %>
+<%@ Register TagPrefix="zgw" Namespace="ZedGraph" Assembly="ZedGraphWeb" %>
+<zgw:ZedGraphWeb id="ZedGraphControl" runat="server" Width="600" Height="350" />
