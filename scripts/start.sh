@@ -24,7 +24,7 @@ ln -sfn "$PWD/011_WDSWebService/site" "C:/Inetpub/wwwroot/WDSWebService"
 ln -sfn "$PWD/005_PELVAVIOWDSWDSAdmin/site" "C:/Inetpub/wwwroot/WDSAdmin"
 apps="/WDSWebService:$PWD/011_WDSWebService/site,/WDSAdmin:$PWD/005_PELVAVIOWDSWDSAdmin/site"
 
-if pkill -f fastcgi-mono-server4; then
+if pkill -9 -f fastcgi-mono-server4; then
 	for i in $(seq 30); do pgrep -f fastcgi-mono-server4 >/dev/null || break; sleep 1; done
 fi
 (MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=$apps /socket=tcp:127.0.0.1:9000 >/tmp/wds-fastcgi.log 2>&1 &)
