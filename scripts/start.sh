@@ -27,7 +27,10 @@ apps="/WDSWebService:$PWD/011_WDSWebService/site,/WDSAdmin:$PWD/005_PELVAVIOWDSW
 if pkill -9 -f fastcgi-mono-server4; then
 	for i in $(seq 30); do pgrep -f fastcgi-mono-server4 >/dev/null || break; sleep 1; done
 fi
-(MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=$apps /socket=tcp:127.0.0.1:9000 >/tmp/wds-fastcgi.log 2>&1 &)
+rm -f /tmp/wds-fastcgi.socket
+(MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=$apps /socket=unix:/tmp/wds-fastcgi.socket >/tmp/wds-fastcgi.log 2>&1 &)
+for i in $(seq 30); do [ -S /tmp/wds-fastcgi.socket ] && break; sleep 1; done
+chmod 666 /tmp/wds-fastcgi.socket
 [ -f /tmp/wds-nginx.pid ] && nginx -p "$PWD" -c scripts/nginx.conf -s stop 2>/dev/null || true
 sleep 1
 nginx -p "$PWD" -c scripts/nginx.conf
