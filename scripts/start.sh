@@ -2,7 +2,7 @@
 # Starts WDS on this machine: MariaDB and CUPS (scripts/services.sh), then builds the system and serves
 # the web service (and the admin site) through nginx and fastcgi-mono-server4 at
 # http://localhost/WDSWebService/WDSWebServiceManage.asmx. The sites are laid out where the installer
-# writes their Web.config: C:/Inetpub/wwwroot below the repository root. Safe to run again.
+# writes their Web.Config: C:/Inetpub/wwwroot below the repository root. Safe to run again.
 set -e
 cd "$(dirname "$0")/.."
 bash scripts/services.sh
