@@ -3,15 +3,11 @@
 # \Program Files\WDSClient\ (/Program Files/WDSClient here), and runs one of them with mono:
 #   bash scripts/client.sh          the ordering client, WDSClient.exe
 #   bash scripts/client.sh config   the config tool, WDSClientConfig.exe
-# Without a DISPLAY it starts Xvfb on :99. Config.xml points at this machine's web server
+# It starts the services first (scripts/services.sh) and, without a DISPLAY, Xvfb on :99. Config.xml points at this machine's web server
 # (scripts/start.sh) until the config tool changes it.
 set -e
 cd "$(dirname "$0")/.."
-for p in mono-complete xvfb x11-utils; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
-if [ -n "$missing" ]; then
-	apt-get update -q
-	DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
-fi
+bash scripts/services.sh
 dotnet build 006_PELVAVIOWDSWDSClient/WDSClient.csproj -v q -nologo >/dev/null
 dotnet build 007_WDSClientConfig/WDSClientConfig.csproj -v q -nologo >/dev/null
 DIR="/Program Files/WDSClient"
@@ -19,10 +15,7 @@ mkdir -p "$DIR"
 cp 007_WDSClientConfig/bin/Debug/*.exe 007_WDSClientConfig/bin/Debug/*.dll "$DIR/"
 cp 006_PELVAVIOWDSWDSClient/bin/Debug/*.exe 006_PELVAVIOWDSWDSClient/bin/Debug/*.dll "$DIR/"
 [ -f "$DIR/Config.xml" ] || cp 006_PELVAVIOWDSWDSClient/Config.xml "$DIR/"
-if [ -z "$DISPLAY" ]; then
-	export DISPLAY=:99
-	xdpyinfo >/dev/null 2>&1 || { (setsid Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &); sleep 2; }
-fi
+. scripts/desktop.sh
 cd "$DIR"
 if [ "$1" = "config" ]; then exec env MONO_IOMAP=all mono WDSClientConfig.exe; fi
 exec env MONO_IOMAP=all mono WDSClient.exe

@@ -6,11 +6,5 @@
 set -e
 cd "$(dirname "$0")/.."
 bash scripts/start.sh
-mkdir -p /tmp/wds-bin
-ln -sfn "$PWD/stubs/osql/osql" "/tmp/wds-bin/osql.exe "
-export PATH="/tmp/wds-bin:$PATH"
-if [ -z "$DISPLAY" ]; then
-	export DISPLAY=:99
-	xdpyinfo >/dev/null 2>&1 || { (setsid Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &); sleep 2; }
-fi
+. scripts/desktop.sh
 exec env MONO_IOMAP=all mono 008_WDSDataBaseInstall/bin/Debug/WDSDataBaseInstall.exe

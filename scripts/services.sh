@@ -1,11 +1,12 @@
 #!/usr/bin/env bash
-# Installs what WDS needs from Debian's packages and starts its services on this machine:
+# Installs what WDS needs from Debian's packages (its web server nginx with fastcgi-mono-server4 is
+# started by scripts/start.sh) and starts its services on this machine:
 # MariaDB (standing in for SQL Server 2000) with the sa login, and CUPS with the cups-pdf
 # printer "PDF" for the kitchen tickets (written to ~/PDF). Safe to run again.
 set -e
 SA_PASSWORD=${WDS_SA_PASSWORD:-wds}
 # fonts-wqy-microhei gives the forms' buttons their Chinese text.
-PACKAGES="mono-complete mariadb-server cups printer-driver-cups-pdf poppler-utils xvfb x11-utils xdotool curl fonts-wqy-microhei"
+PACKAGES="mono-complete mariadb-server cups printer-driver-cups-pdf poppler-utils xvfb x11-utils xdotool curl fonts-wqy-microhei nginx-light mono-fastcgi-server4"
 missing=""
 for p in $PACKAGES; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 if [ -n "$missing" ]; then

@@ -6,13 +6,6 @@
 set -e
 cd "$(dirname "$0")/.."
 bash scripts/services.sh
-PACKAGES="nginx-light mono-fastcgi-server4"
-missing=""
-for p in $PACKAGES; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
-if [ -n "$missing" ]; then
-	apt-get update -q
-	DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
-fi
 mysql -e "SELECT 1 FROM Lorlanix.U_User LIMIT 1" >/dev/null 2>&1 || {
 	mysql -e "CREATE DATABASE IF NOT EXISTS Lorlanix"
 	mysql Lorlanix < 008_WDSDataBaseInstall/src/WDS.sql

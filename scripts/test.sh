@@ -10,11 +10,5 @@ mysql Lorlanix < 008_WDSDataBaseInstall/src/WDS.sql
 bash scripts/start.sh
 mkdir -p "/Program Files/WDSClient"
 [ -f "/Program Files/WDSClient/Config.xml" ] || cp 006_PELVAVIOWDSWDSClient/Config.xml "/Program Files/WDSClient/"
-mkdir -p /tmp/wds-bin
-ln -sfn "$PWD/stubs/osql/osql" "/tmp/wds-bin/osql.exe "
-export PATH="/tmp/wds-bin:$PATH"
-if [ -z "$DISPLAY" ]; then
-	export DISPLAY=:99
-	xdpyinfo >/dev/null 2>&1 || { (setsid Xvfb :99 -screen 0 1024x768x24 >/dev/null 2>&1 &); sleep 2; }
-fi
+. scripts/desktop.sh
 MONO_IOMAP=all dotnet test WDS.slnx -m:1
