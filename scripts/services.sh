@@ -13,6 +13,14 @@ if [ -n "$missing" ]; then
 	apt-get update -q
 	DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
 fi
+# The code's font "宋体" (the installer's buttons, the kitchen tickets) is WenQuanYi Micro Hei here.
+cat > /etc/fonts/conf.d/30-wds-songti.conf <<'EOF'
+<?xml version="1.0"?>
+<!DOCTYPE fontconfig SYSTEM "fonts.dtd">
+<fontconfig>
+	<alias><family>宋体</family><prefer><family>WenQuanYi Micro Hei</family></prefer></alias>
+</fontconfig>
+EOF
 if ! mysqladmin ping >/dev/null 2>&1; then
 	mkdir -p /run/mysqld && chown mysql /run/mysqld
 	(setsid mysqld_safe >/tmp/wds-mysqld.log 2>&1 &)

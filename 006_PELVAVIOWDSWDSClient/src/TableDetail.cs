@@ -828,11 +828,6 @@ namespace PELVAVIO.WDS.WDSClient
 			// way.
 			CData.ClearData();
 			ShowTableList();	
-
-			TableList tablelist  =new TableList();
-			tablelist.Show();
-			this.Dispose();
-			this.Close();
 		}
 		#endregion
 

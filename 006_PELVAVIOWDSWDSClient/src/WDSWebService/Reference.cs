@@ -194,6 +194,22 @@ namespace PELVAVIO.WDS.WDSClient.WDSWebService {
             this.Url = "http://" + DataSetConfig.Tables[0].Rows[0]["WebServiceServer"].ToString() + "/WDSWebService/WDSWebServiceManage.asmx";
         }
     
+        /// <summary>
+        /// Starts a call outside the caller's SynchronizationContext. The forms start the Begin... calls
+        /// on the UI thread and then block it in the next synchronous call; under Mono the pending calls
+        /// would post their completion to that thread and hold the host's two connections for good.
+        /// </summary>
+        protected new System.IAsyncResult BeginInvoke(string methodName, object[] parameters, System.AsyncCallback callback, object asyncState) {
+            System.Threading.SynchronizationContext Context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try {
+                return base.BeginInvoke(methodName, parameters, callback, asyncState);
+            }
+            finally {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(Context);
+            }
+        }
+    
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/HelloServer", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string HelloServer() {
