@@ -13,14 +13,21 @@ if [ -n "$missing" ]; then
 	apt-get update -q
 	DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
 fi
-# The code's font "宋体" (the installer's buttons, the kitchen tickets) is WenQuanYi Micro Hei here.
+# The code's font "宋体" (the installer's buttons, the kitchen tickets) is WenQuanYi Micro Hei here, for
+# its Chinese glyphs only: Latin text comes from the fallback font, so that a ticket holds one subset
+# of each font and cups-pdf (ghostscript) keeps all its text readable.
 cat > /etc/fonts/conf.d/30-wds-songti.conf <<'EOF'
 <?xml version="1.0"?>
 <!DOCTYPE fontconfig SYSTEM "fonts.dtd">
 <fontconfig>
 	<alias><family>宋体</family><prefer><family>WenQuanYi Micro Hei</family></prefer></alias>
+	<match target="scan">
+		<test name="family"><string>WenQuanYi Micro Hei</string></test>
+		<edit name="charset" mode="assign"><minus><name>charset</name><charset><range><int>0</int><int>255</int></range></charset></minus></edit>
+	</match>
 </fontconfig>
 EOF
+fc-cache -f >/dev/null
 if ! mysqladmin ping >/dev/null 2>&1; then
 	mkdir -p /run/mysqld && chown mysql /run/mysqld
 	(setsid mysqld_safe >/tmp/wds-mysqld.log 2>&1 &)

@@ -78,6 +78,24 @@ namespace WDS.Tests
 		}
 
 		[Fact]
+		public void EmptyOrMalformedEntriesAreRefused()
+		{
+			WS.WDSWebServiceManage Service = new WS.WDSWebServiceManage();
+			int nTables = Service.GetTableListByStatus(0, 0).Tables[0].Rows.Count;
+			SiteClient Site = LogIn();
+			Site.Get("../Table/TableDetail.aspx?ActionID=1&TableID=0");
+			Site.Post(new NameValueCollection { { "txt_TableName", "" }, { "txt_Number", "4" } }, "cmd_OK");
+			Assert.DoesNotContain("window.close()", Site.Html);
+			Assert.Equal(nTables, Service.GetTableListByStatus(0, 0).Tables[0].Rows.Count);
+
+			string strCode = new Random().Next(10000, 99999).ToString();
+			Site.Get("../Dish/DishDetail.aspx?ActionID=1&DishClassID=2");
+			Site.Post(new NameValueCollection { { "txt_DishCode", strCode }, { "txt_DishName", NewName() }, { "txt_DishPY", "C1" }, { "txt_Price", "18.5" } }, "cmd_Ok");
+			Assert.DoesNotContain("window.close()", Site.Html);
+			Assert.Empty(Service.GetDishList().Tables[0].Select("DishCode = " + strCode));
+		}
+
+		[Fact]
 		public void AreaAndPrinterWithItsAreas()
 		{
 			SiteClient Site = LogIn();

@@ -82,6 +82,10 @@ namespace WDS.Tests
 			Site.Post(new NameValueCollection { { "drp_PayMethod", "1" } }, "cmd_Bill");
 
 			decimal[] After = Figures(Site);
+			Site.Get("DailyBill.aspx");
+			Site.Post(new NameValueCollection(), "cmd_Excel");
+			Assert.Contains("\t104\t72.0000\t", Site.Html);
+			Assert.DoesNotContain("__VIEWSTATE", Site.Html);
 			Assert.Equal(new decimal[] { 72m, 72m, 72m, 72m, 2m, 2m, 2m },
 				new decimal[] { After[0] - Before[0], After[1] - Before[1], After[2] - Before[2], After[3] - Before[3], After[4] - Before[4], After[5] - Before[5], After[6] - Before[6] });
 		}

@@ -35,12 +35,19 @@ function Tick()
 <tr><td>总额：<asp:Label id="lbl_TotalMoney" runat="server" /></td><td>免单：<asp:Label id="lbl_FreePayMoney" runat="server" /></td></tr>
 <tr><td>付款方式：<asp:DropDownList id="drp_PayMethod" runat="server" AutoPostBack="True" /></td><td>折扣：<asp:Label id="lbl_Abate" runat="server" />%</td></tr>
 <tr><td>特殊收费：<asp:Label id="lbl_SpecialPayPrice" runat="server" />/<asp:Label id="lbl_SpecialPayTypeName" runat="server" />
-<asp:CheckBox id="ckb_Time" runat="server" Text="按场" Enabled="False" /></td><td><asp:TextBox id="txt_SpecialPayMoney" runat="server" Text="0" Columns="8" /></td></tr>
-<tr><td>其他费用：</td><td><asp:TextBox id="txt_OtherMoney" runat="server" Text="0" Columns="8" /></td></tr>
-<tr><td>应付：<asp:Label id="lbl_ShouldPayMoney" runat="server" /></td><td>实付：<asp:TextBox id="txt_RealPayMoney" runat="server" Columns="8" /></td></tr>
-<tr><td><asp:CheckBox id="ckb_Tick" runat="server" Text="小费" /></td><td><asp:TextBox id="txt_TickMoney" runat="server" Text="0" Columns="8" /></td></tr>
+<asp:CheckBox id="ckb_Time" runat="server" Text="按场" Enabled="False" /></td><td><asp:TextBox id="txt_SpecialPayMoney" runat="server" Text="0" Columns="8" />
+<asp:RequiredFieldValidator id="rfv_SpecialPayMoney" runat="server" ControlToValidate="txt_SpecialPayMoney" ErrorMessage="请输入特殊收费" Display="None" />
+<asp:RegularExpressionValidator id="rev_SpecialPayMoney" runat="server" ControlToValidate="txt_SpecialPayMoney" ValidationExpression="\d*(\.\d+)?" ErrorMessage="特殊收费须为数字" Display="None" /></td></tr>
+<tr><td>其他费用：</td><td><asp:TextBox id="txt_OtherMoney" runat="server" Text="0" Columns="8" />
+<asp:RegularExpressionValidator id="rev_OtherMoney" runat="server" ControlToValidate="txt_OtherMoney" ValidationExpression="\d*(\.\d+)?" ErrorMessage="其他费用须为数字" Display="None" /></td></tr>
+<tr><td>应付：<asp:Label id="lbl_ShouldPayMoney" runat="server" /></td><td>实付：<asp:TextBox id="txt_RealPayMoney" runat="server" Columns="8" />
+<asp:RequiredFieldValidator id="rfv_RealPayMoney" runat="server" ControlToValidate="txt_RealPayMoney" ErrorMessage="请输入实付金额" Display="None" />
+<asp:RegularExpressionValidator id="rev_RealPayMoney" runat="server" ControlToValidate="txt_RealPayMoney" ValidationExpression="\d*(\.\d+)?" ErrorMessage="实付金额须为数字" Display="None" /></td></tr>
+<tr><td><asp:CheckBox id="ckb_Tick" runat="server" Text="签单" /><asp:TextBox id="txt_Tick" runat="server" Visible="False" /></td><td><asp:TextBox id="txt_TickMoney" runat="server" Text="0" Columns="8" />
+<asp:RegularExpressionValidator id="rev_TickMoney" runat="server" ControlToValidate="txt_TickMoney" ValidationExpression="\d*(\.\d+)?" ErrorMessage="签单金额须为数字" Display="None" /></td></tr>
 <tr><td>班次：<asp:DropDownList id="drp_Annulus" runat="server" /></td><td></td></tr>
 </table>
+<asp:ValidationSummary id="vss_All" runat="server" ShowMessageBox="True" ShowSummary="False" />
 <asp:ImageButton id="cmd_ReCaculate" runat="server" ImageUrl="../Image/blank.gif" AlternateText="重新计算" ToolTip="重新计算" /> <asp:ImageButton id="cmd_Bill" runat="server" ImageUrl="../Image/blank.gif" AlternateText="结账" ToolTip="结账" /> <asp:ImageButton id="cmd_Print" runat="server" ImageUrl="../Image/blank.gif" AlternateText="结账并打印" ToolTip="结账并打印" />
 </form>
 </body>

@@ -4,18 +4,19 @@
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8">
 <title>菜肴管理</title>
 <link href="../Style.css" rel="stylesheet" type="text/css">
+<script type="text/javascript" src="../showModalDialog.js"></script>
 <script type="text/javascript">
 function AddDish()
 {
-	window.showModalDialog('DishDetail.aspx?ActionID=1&DishClassID=' + document.getElementById('hid_Rd').value',null,'dialogHeight: 240px; dialogWidth: 360px; center: Yes; help: no; resizable: no; status: no');
+	window.showModalDialog('DishDetail.aspx?ActionID=1&DishClassID=' + document.getElementById('hid_Rd').value,null,'dialogHeight: 240px; dialogWidth: 360px; center: Yes; help: no; resizable: no; status: no');
 }
 function AddClass()
 {
-	window.showModalDialog('DishClass.aspx?ActionID=1&ParentID=' + document.getElementById('hid_Rd').value',null,'dialogHeight: 240px; dialogWidth: 360px; center: Yes; help: no; resizable: no; status: no');
+	window.showModalDialog('DishClass.aspx?ActionID=1&ParentID=' + document.getElementById('hid_Rd').value,null,'dialogHeight: 240px; dialogWidth: 360px; center: Yes; help: no; resizable: no; status: no');
 }
 function ModifyClass()
 {
-	window.showModalDialog('DishClass.aspx?ActionID=2&DishClassID=' + document.getElementById('hid_Rd').value',null,'dialogHeight: 240px; dialogWidth: 360px; center: Yes; help: no; resizable: no; status: no');
+	window.showModalDialog('DishClass.aspx?ActionID=2&DishClassID=' + document.getElementById('hid_Rd').value,null,'dialogHeight: 240px; dialogWidth: 360px; center: Yes; help: no; resizable: no; status: no');
 }
 function Check()
 {
@@ -35,6 +36,7 @@ function Check()
 <body>
 <form id="MainForm" method="post" runat="server">
 <a href="../Main/MainForm.aspx">主菜单</a>
+<asp:Image id="img_Logo" runat="server" ImageUrl="../Image/blank.gif" />
 菜名：<asp:TextBox id="txt_DishName" runat="server" /> <asp:ImageButton id="cmd_Search" runat="server" ImageUrl="../Image/blank.gif" AlternateText="查找" ToolTip="查找" />
 类别：<asp:DropDownList id="drp_DishClass" runat="server" AutoPostBack="True" />
 <asp:ImageButton id="cmd_AddClass" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加类别" ToolTip="增加类别" /> <asp:ImageButton id="cmd_EditClass" runat="server" ImageUrl="../Image/blank.gif" AlternateText="修改类别" ToolTip="修改类别" /> <asp:ImageButton id="cmd_DeleteClass" runat="server" ImageUrl="../Image/blank.gif" AlternateText="删除类别" ToolTip="删除类别" /> <asp:ImageButton id="cmd_AddDish" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加菜肴" ToolTip="增加菜肴" />

@@ -4,6 +4,7 @@
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8">
 <title>点单管理</title>
 <link href="../Style.css" rel="stylesheet" type="text/css">
+<script type="text/javascript" src="../showModalDialog.js"></script>
 </head>
 <body>
 <form id="MainForm" method="post" runat="server">

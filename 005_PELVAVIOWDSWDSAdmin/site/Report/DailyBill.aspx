@@ -4,12 +4,13 @@
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8">
 <title>每日账单</title>
 <link href="../Style.css" rel="stylesheet" type="text/css">
+<script type="text/javascript" src="../showModalDialog.js"></script>
 </head>
 <body>
 <form id="MainForm" method="post" runat="server">
-开始：<asp:TextBox id="txt_BeginDate" runat="server" Columns="10" /> 结束：<asp:TextBox id="txt_EndDate" runat="server" Columns="10" /> <asp:ImageButton id="cmd_Search" runat="server" ImageUrl="../Image/blank.gif" AlternateText="查询" ToolTip="查询" /> <asp:ImageButton id="cmd_Excel" runat="server" ImageUrl="../Image/blank.gif" AlternateText="导出Excel" ToolTip="导出Excel" />
-<asp:CompareValidator id="cv_BeginDate" runat="server" ControlToValidate="txt_BeginDate" Type="Date" Operator="DataTypeCheck" ErrorMessage="日期格式错误" Display="Dynamic" />
-<asp:CompareValidator id="cv_EndDate" runat="server" ControlToValidate="txt_EndDate" Type="Date" Operator="DataTypeCheck" ErrorMessage="日期格式错误" Display="Dynamic" />
+开始：<asp:TextBox id="txt_BeginDate" runat="server" Columns="10" /> 结束：<asp:TextBox id="txt_EndDate" runat="server" Columns="10" /> <asp:ImageButton id="cmd_Search" runat="server" ImageUrl="../Image/blank.gif" AlternateText="查询" ToolTip="查询" ValidationGroup="Search" /> <asp:ImageButton id="cmd_Excel" runat="server" ImageUrl="../Image/blank.gif" AlternateText="导出Excel" ToolTip="导出Excel" />
+<asp:CompareValidator id="cv_BeginDate" runat="server" ValidationGroup="Search" ControlToValidate="txt_BeginDate" Type="Date" Operator="DataTypeCheck" ErrorMessage="日期格式错误" Display="Dynamic" />
+<asp:CompareValidator id="cv_EndDate" runat="server" ValidationGroup="Search" ControlToValidate="txt_EndDate" Type="Date" Operator="DataTypeCheck" ErrorMessage="日期格式错误" Display="Dynamic" />
 <asp:Label id="lbl_NoItem" runat="server" Text="没有账单" Visible="False" />
 <asp:DataGrid id="dg_Bill" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="15" CssClass="Grid">
 <PagerStyle Visible="False" />

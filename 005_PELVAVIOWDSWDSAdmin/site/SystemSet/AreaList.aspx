@@ -8,9 +8,9 @@
 <body>
 <form id="MainForm" method="post" runat="server">
 区域名称：<asp:TextBox id="txt_AreaName" runat="server" />
-<asp:RequiredFieldValidator id="rfv_AreaName" runat="server" ControlToValidate="txt_AreaName" ErrorMessage="请输入区域名称" Display="None" />
-<asp:CheckBox id="ckb_UserArea" runat="server" Text="用餐区" Checked="True" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" />
-<asp:ValidationSummary id="vss_All" runat="server" ShowMessageBox="True" ShowSummary="False" />
+<asp:RequiredFieldValidator id="rfv_AreaName" runat="server" ValidationGroup="Add" ControlToValidate="txt_AreaName" ErrorMessage="请输入区域名称" Display="None" />
+<asp:CheckBox id="ckb_UserArea" runat="server" Text="用餐区" Checked="True" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" ValidationGroup="Add" />
+<asp:ValidationSummary id="vss_All" runat="server" ValidationGroup="Add" ShowMessageBox="True" ShowSummary="False" />
 <asp:DataGrid id="dg_Area" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10" CssClass="Grid" DataKeyField="AreaID">
 <PagerStyle Visible="False" />
 <Columns>

@@ -8,8 +8,8 @@
 <body>
 <form id="MainForm" method="post" runat="server">
 制作方法：<asp:TextBox id="txt_DishCookTypeName" runat="server" />
-<asp:RequiredFieldValidator id="rfv_AreaName" runat="server" ControlToValidate="txt_DishCookTypeName" ErrorMessage="请输入制作方法" Display="None" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" />
-<asp:ValidationSummary id="vss_All" runat="server" ShowMessageBox="True" ShowSummary="False" />
+<asp:RequiredFieldValidator id="rfv_AreaName" runat="server" ValidationGroup="Add" ControlToValidate="txt_DishCookTypeName" ErrorMessage="请输入制作方法" Display="None" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" ValidationGroup="Add" />
+<asp:ValidationSummary id="vss_All" runat="server" ValidationGroup="Add" ShowMessageBox="True" ShowSummary="False" />
 <asp:DataGrid id="dg_CookType" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10" CssClass="Grid" DataKeyField="DishCookTypeID">
 <PagerStyle Visible="False" />
 <Columns>

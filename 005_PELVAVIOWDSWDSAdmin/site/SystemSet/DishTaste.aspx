@@ -8,8 +8,8 @@
 <body>
 <form id="MainForm" method="post" runat="server">
 口味：<asp:TextBox id="txt_DishTasteName" runat="server" />
-<asp:RequiredFieldValidator id="rfv_TasteName" runat="server" ControlToValidate="txt_DishTasteName" ErrorMessage="请输入口味" Display="None" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" />
-<asp:ValidationSummary id="vss_All" runat="server" ShowMessageBox="True" ShowSummary="False" />
+<asp:RequiredFieldValidator id="rfv_TasteName" runat="server" ValidationGroup="Add" ControlToValidate="txt_DishTasteName" ErrorMessage="请输入口味" Display="None" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" ValidationGroup="Add" />
+<asp:ValidationSummary id="vss_All" runat="server" ValidationGroup="Add" ShowMessageBox="True" ShowSummary="False" />
 <asp:DataGrid id="dg_Taste" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10" CssClass="Grid" DataKeyField="DishTasteID">
 <PagerStyle Visible="False" />
 <Columns>

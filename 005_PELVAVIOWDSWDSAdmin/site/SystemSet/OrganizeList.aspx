@@ -8,9 +8,9 @@
 <body>
 <form id="MainForm" method="post" runat="server">
 部门名称：<asp:TextBox id="txt_OrganizeName" runat="server" />
-<asp:RequiredFieldValidator id="rfv_OrganizeName" runat="server" ControlToValidate="txt_OrganizeName" ErrorMessage="请输入部门名称" Display="None" />
-上级部门：<asp:DropDownList id="drp_ParentOrganize" runat="server" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" />
-<asp:ValidationSummary id="vss_All" runat="server" ShowMessageBox="True" ShowSummary="False" />
+<asp:RequiredFieldValidator id="rfv_OrganizeName" runat="server" ValidationGroup="Add" ControlToValidate="txt_OrganizeName" ErrorMessage="请输入部门名称" Display="None" />
+上级部门：<asp:DropDownList id="drp_ParentOrganize" runat="server" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" ValidationGroup="Add" />
+<asp:ValidationSummary id="vss_All" runat="server" ValidationGroup="Add" ShowMessageBox="True" ShowSummary="False" />
 <asp:DataGrid id="dg_Organize" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10" CssClass="Grid" DataKeyField="OrganizeID">
 <PagerStyle Visible="False" />
 <Columns>

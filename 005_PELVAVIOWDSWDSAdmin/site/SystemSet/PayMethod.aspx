@@ -8,8 +8,8 @@
 <body>
 <form id="MainForm" method="post" runat="server">
 付款方式：<asp:TextBox id="txt_PayMethodName" runat="server" /> 折扣(%)：<asp:TextBox id="txt_Abate" runat="server" Text="100" />
-<asp:CompareValidator id="cv_AbateRate" runat="server" ControlToValidate="txt_Abate" Type="Integer" Operator="DataTypeCheck" ErrorMessage="折扣须为整数" Display="None" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" />
-<asp:ValidationSummary id="vss_All" runat="server" ShowMessageBox="True" ShowSummary="False" />
+<asp:CompareValidator id="cv_AbateRate" runat="server" ValidationGroup="Add" ControlToValidate="txt_Abate" Type="Integer" Operator="DataTypeCheck" ErrorMessage="折扣须为整数" Display="None" /> <asp:ImageButton id="cmd_Add" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" ValidationGroup="Add" />
+<asp:ValidationSummary id="vss_All" runat="server" ValidationGroup="Add" ShowMessageBox="True" ShowSummary="False" />
 <asp:DataGrid id="dg_PayMethod" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10" CssClass="Grid" DataKeyField="PayMethodID">
 <PagerStyle Visible="False" />
 <Columns>

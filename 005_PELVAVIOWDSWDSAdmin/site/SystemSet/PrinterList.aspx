@@ -8,9 +8,9 @@
 <body>
 <form id="MainForm" method="post" runat="server">
 打印机名称：<asp:TextBox id="txt_PrinterName" runat="server" />
-<asp:RequiredFieldValidator id="rfv_PrinterName" runat="server" ControlToValidate="txt_PrinterName" ErrorMessage="请输入打印机名称" Display="None" />
-区域：<asp:CheckBoxList id="ckb_Area" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow" /> <asp:ImageButton id="cmd_Confirm" runat="server" ImageUrl="../Image/blank.gif" AlternateText="确定" ToolTip="确定" />
-<asp:ValidationSummary id="vss_All" runat="server" ShowMessageBox="True" ShowSummary="False" />
+<asp:RequiredFieldValidator id="rfv_PrinterName" runat="server" ValidationGroup="Printer" ControlToValidate="txt_PrinterName" ErrorMessage="请输入打印机名称" Display="None" />
+区域：<asp:CheckBoxList id="ckb_Area" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow" /> <asp:ImageButton id="cmd_Confirm" runat="server" ImageUrl="../Image/blank.gif" AlternateText="确定" ToolTip="确定" ValidationGroup="Printer" />
+<asp:ValidationSummary id="vss_All" runat="server" ValidationGroup="Printer" ShowMessageBox="True" ShowSummary="False" />
 <asp:DataGrid id="dg_Printer" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10" CssClass="Grid" DataKeyField="PrinterID">
 <PagerStyle Visible="False" />
 <Columns>

@@ -4,6 +4,7 @@
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8">
 <title>台位管理</title>
 <link href="../Style.css" rel="stylesheet" type="text/css">
+<script type="text/javascript" src="../showModalDialog.js"></script>
 <script type="text/javascript">
 function TableDetail()
 {

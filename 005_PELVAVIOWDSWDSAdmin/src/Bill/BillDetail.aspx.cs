@@ -517,6 +517,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 		/// </summary>
 		private void cmd_Bill_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			//结账
 			PickInformation();
 			if(ViewState["BillObj"] != null && ViewState["DataTableBillDetail"] != null)
@@ -531,6 +532,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 		/// </summary>
 		private void cmd_ReCaculate_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			Caculate(WDSManage.GetOrderDetailList(Convert.ToInt32(this.ViewState["OrderID"])).DefaultView);
 		}
 
@@ -539,6 +541,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 		/// </summary>
 		private void cmd_Print_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			PickInformation();
 			if(ViewState["BillObj"] != null && ViewState["DataTableBillDetail"] != null)
 			{

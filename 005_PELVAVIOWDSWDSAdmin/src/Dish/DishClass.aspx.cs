@@ -278,6 +278,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 
         private void cmd_Ok_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
+            if(!Page.IsValid) return;
             this.PrepareSubmit();
 
             if (Convert.ToInt32(this.ViewState["Action"]) != Convert.ToInt32(enumAction.Add))

@@ -150,6 +150,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 
 		private void cmd_Add_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			WDSManage.AddDishCookType(txt_DishCookTypeName.Text.Trim());
 			LoadData();
 		}

@@ -266,6 +266,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 		//提交信息
 		private void cmd_Ok_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			PrepareSubmit();
 			if ( Convert.ToInt32(ViewState["Action"]) != Convert.ToInt32(enumAction.Add) )
 				ModifyDish();

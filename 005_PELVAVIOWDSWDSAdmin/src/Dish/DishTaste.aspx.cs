@@ -146,6 +146,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 
 		private void cmd_Add_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			WDSManage.AddDishTaste(txt_DishTasteName.Text.Trim());
 			LoadData();
 		}

@@ -52,6 +52,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Main
 		/// </summary>
 		private void cmd_Login_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			if( CheckUser())
 			{
 				HttpCookie Admin = new HttpCookie("LogonInfo");

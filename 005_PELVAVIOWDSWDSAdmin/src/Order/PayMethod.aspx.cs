@@ -120,10 +120,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Order
 		}
 
 		/// <summary>
-		/// Convert.ToInt32 throws FormatException on blank or non-numeric discount text.
+		/// cv_AbateRate refuses non-numeric discount text; Convert.ToInt32 throws FormatException on blank.
 		/// </summary>
 		private void cmd_Add_Click(object sender, System.Web.UI.ImageClickEventArgs e)
-		{			WDSManage.AddPayMethod(txt_PayMethodName.Text.Trim(), Convert.ToInt32(txt_Abate.Text));			LoadData();		}
+		{			if(!Page.IsValid) return;			WDSManage.AddPayMethod(txt_PayMethodName.Text.Trim(), Convert.ToInt32(txt_Abate.Text));			LoadData();		}
 
 		private void dg_PayMethod_Cancel(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{

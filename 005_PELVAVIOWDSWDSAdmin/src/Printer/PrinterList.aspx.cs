@@ -259,6 +259,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Printer
 
 		private void cmd_Confirm_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			PickInformation();
 			structPrinter PrinterInformation = (structPrinter)ViewState["Printer"];
 

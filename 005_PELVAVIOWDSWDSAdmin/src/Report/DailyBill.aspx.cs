@@ -245,6 +245,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void cmd_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			string BeginDate = "2005/08/01";
 			string EndDate = "2045/07/31";
 			
@@ -298,6 +299,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			this.EnableViewState = false;
 			Response.ContentEncoding = System.Text.Encoding.GetEncoding("GB2312");
 			Response.Write(tw);
+			Response.End();
 
 		}
 	}

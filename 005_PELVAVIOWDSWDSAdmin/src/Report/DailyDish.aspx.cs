@@ -137,6 +137,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void cmd_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			string TheTime=DateTime.Now.ToString("yyyy/MM/dd",DateTimeFormatInfo.InvariantInfo);
 			if(txt_Date.Text!="")
 			{

@@ -279,6 +279,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void cmd_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			// These bounds are used when a date box is left empty.
 			string strBeginDate = "2005/08/01";
 			string strFinishDate = "2045/07/31";
@@ -330,6 +331,13 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
             Response.Write(oStringWriter.ToString());
             Response.End();
             dg_Money.AllowPaging = true;
+        }
+
+        /// <summary>
+        /// The export renders the grid, with its cmd_Detail links, on its own outside the form.
+        /// </summary>
+        public override void VerifyRenderingInServerForm(Control control)
+        {
         }
 		#endregion
 	}

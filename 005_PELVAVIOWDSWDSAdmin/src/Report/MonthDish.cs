@@ -197,6 +197,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			this.drp_Year.SelectedIndexChanged += new System.EventHandler(this.drp_Year_SelectedIndexChanged);
 			this.drp_Month.SelectedIndexChanged += new System.EventHandler(this.drp_Month_SelectedIndexChanged);
 			this.cmd_Chart.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_Chart_Click);
+			this.cmd_Excel.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_Excel_Click);
 			this.rdo_Time.SelectedIndexChanged += new System.EventHandler(this.rdo_Time_SelectedIndexChanged);
 			this.cmd_First.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_First_Click);
 			this.cmd_Pre.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_Pre_Click);

@@ -259,6 +259,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		{    
 			this.drp_Year.SelectedIndexChanged += new System.EventHandler(this.drp_Year_SelectedIndexChanged);
 			this.cmd_Chart.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_Chart_Click);
+			this.cmd_Print.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_Print_Click);
 			this.cmd_First.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_First_Click);
 			this.cmd_Pre.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_Pre_Click);
 			this.cmd_Next.Click += new System.Web.UI.ImageClickEventHandler(this.cmd_Next_Click);
@@ -359,6 +360,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			dg_Money.RenderControl(htmlWrite);
 
 			Response.Write(stringWrite.ToString());
+			Response.End();
       
 			//输出完之后换回来
 			this.dg_Money.AllowPaging = true;

@@ -345,6 +345,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			this.dg_Customer.RenderControl(objHtmlTextWriter);
 
 			this.Response.Write(objStringWriter.ToString());
+			this.Response.End();
 			// Restores paging for later postbacks.
 			dg_Customer.AllowPaging = true;
 		}

@@ -395,6 +395,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			System.Web.UI.HtmlTextWriter oHtmlTextWriter = new System.Web.UI.HtmlTextWriter(oStringWriter);
 			dg_Money.RenderControl(oHtmlTextWriter);
 			Response.Write(oStringWriter.ToString());
+			Response.End();
 
 			dg_Money.AllowPaging = true;
 		}

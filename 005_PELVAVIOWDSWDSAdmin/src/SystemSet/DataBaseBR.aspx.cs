@@ -50,6 +50,7 @@ namespace PELVAVIO.WDS.WDSAdmin.SystemSet
 
 		private void cmd_Backup_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			// The server name is trimmed and the password is passed as typed. The result is shown
 			// as a browser alert written into the response.
 			if(WDSManage.BackupDB(txt_ServerName.Text.Trim() , txt_Password.Text))

@@ -211,6 +211,7 @@ namespace PELVAVIO.WDS.WDSAdmin.SystemSet
 
 		private void cmd_Add_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			string IP=txt_IP1.Text +"." +txt_IP2.Text +"."+txt_IP3.Text +"."+txt_IP4.Text ;
 			UserManage.AddIP(IP);
 			LoadData();

@@ -190,6 +190,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 
 		private void cmd_Add_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			structArea Area = new structArea();
 			Area.AreaName = txt_AreaName.Text.Trim();
 			// UserArea is stored as 1 for dining and 0 for non-dining.

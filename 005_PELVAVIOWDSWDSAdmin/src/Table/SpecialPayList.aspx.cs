@@ -334,11 +334,12 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
         /// </summary>
         private void cmd_AddSpecialPay_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
+            if(!Page.IsValid) return;
             structSpecialPay structSpecialPay = new structSpecialPay();
             structSpecialPay.TableID = Convert.ToInt32(drp_Table.SelectedValue);
             structSpecialPay.SpecialPayTypeID = Convert.ToInt32(drp_SpecialPayType.SelectedValue);
-            // Same parsing rules as the grid update: blank or non-numeric price or allowance text
-            // throws.
+            // The add row's validators refuse a blank or non-numeric price and a non-numeric
+            // allowance; a blank allowance still throws, as in the grid update.
             structSpecialPay.SpecialPayPrice = Convert.ToDecimal (this.txt_Price.Text.Trim());
             structSpecialPay.Present = txt_Present.Text.Trim();
             structSpecialPay.FreeLimit = Convert.ToDecimal(this.txt_FreeLimit.Text.Trim());

@@ -189,6 +189,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 
 		private void cmd_OK_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			PrepareSubmit();
 			if(Convert.ToInt32(ViewState["Action"]) != Convert.ToInt32(Common.enumAction.Add))
 			{

@@ -194,6 +194,7 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 		//添加新的组
 		private void cmd_Add_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			structOrganize oOrganize = new structOrganize();
 			oOrganize.OrganizeName = this.txt_OrganizeName.Text.Trim();
 			// A placeholder choice converts to 0, so a unit added without a chosen parent gets

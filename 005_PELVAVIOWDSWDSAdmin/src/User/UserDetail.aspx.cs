@@ -251,6 +251,7 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 
 		private void cmd_OK_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!Page.IsValid) return;
 			PrepareSubmit();
 			DataTable dtbRole = (DataTable) ViewState["Role"];
 			if(dtbRole.Rows.Count == 0)
