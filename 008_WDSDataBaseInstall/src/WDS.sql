@@ -210,6 +210,7 @@ END;;
 CREATE PROCEDURE U_OrganizeDelete(pOrganizeID int)
 BEGIN
 	DELETE FROM U_OrganizeUser WHERE OrganizeID = pOrganizeID;
+	UPDATE U_Organize SET ParentID = 0 WHERE ParentID = pOrganizeID;
 	DELETE FROM U_Organize WHERE OrganizeID = pOrganizeID;
 END;;
 

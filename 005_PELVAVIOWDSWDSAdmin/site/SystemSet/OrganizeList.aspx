@@ -18,7 +18,7 @@
 <asp:BoundColumn DataField="OrganizeName" HeaderText="部门名称" />
 <asp:TemplateColumn HeaderText="上级部门">
 <ItemTemplate><%# DataBinder.Eval(Container.DataItem, "ParentID") %></ItemTemplate>
-<EditItemTemplate><asp:DropDownList id="drp_Organize" runat="server" DataSource='<%# ParentOrganize() %>' DataTextField="OrganizeName" DataValueField="OrganizeID" /></EditItemTemplate>
+<EditItemTemplate><asp:DropDownList id="drp_Organize" runat="server" DataSource='<%# ParentOrganize() %>' DataTextField="OrganizeName" DataValueField="OrganizeID" SelectedValue='<%# DataBinder.Eval(Container.DataItem, "ParentID") %>' /></EditItemTemplate>
 </asp:TemplateColumn>
 <asp:EditCommandColumn CausesValidation="False" EditText="编辑" UpdateText="更新" CancelText="取消" HeaderText="编辑" />
 <asp:ButtonColumn CausesValidation="False" CommandName="Delete" Text="删除" HeaderText="删除" />

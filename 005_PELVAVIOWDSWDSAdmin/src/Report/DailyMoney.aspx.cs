@@ -49,6 +49,8 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				txt_EndDate.Text = System.DateTime.Now.ToString("yyyy/MM/dd" , DateTimeFormatInfo.InvariantInfo);
 				LoadData();
 			}
+			// The chart reads the range that Search keeps in Session["Filter"].
+			cmd_Graph.Attributes.Add("onclick" , "window.showModalDialog('DailyMoneyChart.aspx' , null , 'dialogHeight: 370px; dialogWidth: 620px; center: Yes; help: no; resizable: no; status: no');");
 		}
 
 		/// <summary>
