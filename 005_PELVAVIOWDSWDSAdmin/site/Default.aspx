@@ -4,5 +4,6 @@
 	HttpCookie LogonInfo = new HttpCookie("LogonInfo");
 	LogonInfo.Expires = DateTime.Now.AddDays(-1);
 	Response.Cookies.Add(LogonInfo);
+	Session.Abandon();
 	Response.Redirect("Main/Login.aspx");
 %>

@@ -31,6 +31,8 @@ namespace WDS.Tests
 		public void LoginMenuAndLogOut()
 		{
 			SiteClient Site = new SiteClient();
+			// A logon cookie written by the client itself is no logon.
+			Site.m_Cookies.Add(new Uri("http://localhost/WDSAdmin/"), new System.Net.Cookie("LogonInfo", "UserID=1&LoginName=admin"));
 			Site.Get("Table/TableList.aspx");
 			Assert.EndsWith("/WDSAdmin/Main/Login.aspx", Site.Url);
 			Site.Post(new NameValueCollection { { "txt_LoginName", "admin" }, { "txt_Password", "9" } }, "cmd_Login");
@@ -47,8 +49,11 @@ namespace WDS.Tests
 				Site.Get("../Main/MainForm.aspx");
 			}
 			Site.Get("../Default.aspx");
-			Site.Get("../Table/TableList.aspx");
-			Assert.EndsWith("/WDSAdmin/Main/Login.aspx", Site.Url);
+			foreach (string strPage in new string[] { "../Table/TableList.aspx", "../Table/TableDetail.aspx?ActionID=1&TableID=0", "../Bill/BillPrinter.aspx?BillID=1" })
+			{
+				Site.Get(strPage);
+				Assert.EndsWith("/WDSAdmin/Main/Login.aspx", Site.Url);
+			}
 		}
 
 		[Fact]

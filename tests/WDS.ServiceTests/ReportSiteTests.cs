@@ -94,7 +94,11 @@ namespace WDS.Tests
 		public void ChartIsAPngAndTheExportTheGrid()
 		{
 			SiteClient Site = AdminSiteTests.LogIn();
-			HttpWebRequest Request = (HttpWebRequest)WebRequest.Create("http://localhost/WDSAdmin/Report/DailyMoneyChart.aspx");
+			Site.Get("../Report/DailyCustomerNumber.aspx");
+			Site.Post(new NameValueCollection { { "txt_BeginDate", m_strDay }, { "txt_EndDate", m_strDay } }, "cmd_Search");
+			// The chart is drawn in the user's session, which stays logged in after it.
+			HttpWebRequest Request = (HttpWebRequest)WebRequest.Create("http://localhost/WDSAdmin/Report/DailyCustomerNumberChart.aspx");
+			Request.CookieContainer = Site.m_Cookies;
 			using (WebResponse Response = Request.GetResponse())
 			{
 				Assert.Equal("image/png", Response.ContentType);
@@ -102,9 +106,6 @@ namespace WDS.Tests
 				Response.GetResponseStream().Read(Head, 0, 4);
 				Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, Head);
 			}
-
-			Site.Get("../Report/DailyCustomerNumber.aspx");
-			Site.Post(new NameValueCollection { { "txt_BeginDate", m_strDay }, { "txt_EndDate", m_strDay } }, "cmd_Search");
 			Site.Post(new NameValueCollection { { "txt_BeginDate", m_strDay }, { "txt_EndDate", m_strDay } }, "cmd_Print");
 			Assert.StartsWith("<table", Site.Html);
 			Assert.Contains("<td>" + m_strDay + "</td>", Site.Html);

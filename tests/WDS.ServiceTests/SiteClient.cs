@@ -14,7 +14,7 @@ namespace WDS.Tests
 	/// </summary>
 	internal class SiteClient
 	{
-		private readonly CookieContainer m_Cookies = new CookieContainer();
+		internal readonly CookieContainer m_Cookies = new CookieContainer();
 		internal string Url = "";
 		internal string Html = "";
 

@@ -12,9 +12,11 @@
 <asp:RequiredFieldValidator id="rfv_SpecialPayName" runat="server" ControlToValidate="txt_Price" ValidationGroup="Add" ErrorMessage="请输入金额" Display="None" />
 <asp:CompareValidator id="cv_Price" runat="server" ControlToValidate="txt_Price" ValidationGroup="Add" Type="Currency" Operator="DataTypeCheck" ErrorMessage="金额须为数字" Display="None" />
 <asp:CompareValidator id="CompareValidator1" runat="server" ControlToValidate="txt_Price" ValidationGroup="Add" Type="Currency" Operator="GreaterThanEqual" ValueToCompare="0" ErrorMessage="金额不能为负" Display="None" />
+<asp:RequiredFieldValidator id="rfv_FreeLimit" runat="server" ControlToValidate="txt_FreeLimit" ValidationGroup="Add" ErrorMessage="请输入免单额" Display="None" />
 <asp:CompareValidator id="cv_Limit" runat="server" ControlToValidate="txt_FreeLimit" ValidationGroup="Add" Type="Currency" Operator="DataTypeCheck" ErrorMessage="免单额须为数字" Display="None" />
 备注：<asp:TextBox id="txt_Present" runat="server" /> <asp:ImageButton id="cmd_AddSpecialPay" runat="server" ImageUrl="../Image/blank.gif" AlternateText="增加" ToolTip="增加" ValidationGroup="Add" />
 <asp:ValidationSummary id="vss_All" runat="server" ShowMessageBox="True" ShowSummary="False" ValidationGroup="Add" />
+<asp:ValidationSummary id="vss_Edit" runat="server" ShowMessageBox="True" ShowSummary="False" ValidationGroup="Edit" />
 <asp:DataGrid id="dg_SpecialPay" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="10" CssClass="Grid" DataKeyField="SpecialPayID" OnEditCommand="dg_SpecialPay_Edit" OnUpdateCommand="dg_SpecialPay_Update" OnCancelCommand="dg_SpecialPay_Cancel" OnDeleteCommand="dg_SpecialPay_Delete">
 <PagerStyle Visible="False" />
 <Columns>
@@ -25,7 +27,7 @@
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="金额">
 <ItemTemplate><%# DataBinder.Eval(Container.DataItem, "SpecialPayPrice", "{0:0.00}") %></ItemTemplate>
-<EditItemTemplate><asp:TextBox id="txt_SpecialPayPrice_DG" runat="server" Columns="6" Text='<%# DataBinder.Eval(Container.DataItem, "SpecialPayPrice", "{0:0.00}") %>' /></EditItemTemplate>
+<EditItemTemplate><asp:TextBox id="txt_SpecialPayPrice_DG" runat="server" Columns="6" Text='<%# DataBinder.Eval(Container.DataItem, "SpecialPayPrice", "{0:0.00}") %>' /><asp:RequiredFieldValidator id="rfv_Price_DG" runat="server" ControlToValidate="txt_SpecialPayPrice_DG" ValidationGroup="Edit" ErrorMessage="请输入金额" Display="None" /><asp:CompareValidator id="cv_Price_DG" runat="server" ControlToValidate="txt_SpecialPayPrice_DG" ValidationGroup="Edit" Type="Currency" Operator="DataTypeCheck" ErrorMessage="金额须为数字" Display="None" /></EditItemTemplate>
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="收费方式">
 <ItemTemplate><%# DataBinder.Eval(Container.DataItem, "SpecialPayTypeName") %></ItemTemplate>
@@ -33,13 +35,13 @@
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="免单额">
 <ItemTemplate><%# DataBinder.Eval(Container.DataItem, "FreeLimit", "{0:0.00}") %></ItemTemplate>
-<EditItemTemplate><asp:TextBox id="txt_FreeLimit_DG" runat="server" Columns="6" Text='<%# DataBinder.Eval(Container.DataItem, "FreeLimit", "{0:0.00}") %>' /></EditItemTemplate>
+<EditItemTemplate><asp:TextBox id="txt_FreeLimit_DG" runat="server" Columns="6" Text='<%# DataBinder.Eval(Container.DataItem, "FreeLimit", "{0:0.00}") %>' /><asp:RequiredFieldValidator id="rfv_FreeLimit_DG" runat="server" ControlToValidate="txt_FreeLimit_DG" ValidationGroup="Edit" ErrorMessage="请输入免单额" Display="None" /><asp:CompareValidator id="cv_FreeLimit_DG" runat="server" ControlToValidate="txt_FreeLimit_DG" ValidationGroup="Edit" Type="Currency" Operator="DataTypeCheck" ErrorMessage="免单额须为数字" Display="None" /></EditItemTemplate>
 </asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="备注">
 <ItemTemplate><%# DataBinder.Eval(Container.DataItem, "Present") %></ItemTemplate>
 <EditItemTemplate><asp:TextBox id="txt_Present_DG" runat="server" Text='<%# DataBinder.Eval(Container.DataItem, "Present") %>' /></EditItemTemplate>
 </asp:TemplateColumn>
-<asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消" HeaderText="编辑" />
+<asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消" HeaderText="编辑" ValidationGroup="Edit" />
 <asp:ButtonColumn CommandName="Delete" Text="删除" HeaderText="删除" />
 </Columns>
 </asp:DataGrid>

@@ -45,13 +45,14 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			if(Request.Cookies["LogonInfo"] != null )
+			if(Session["UserID"] != null )
 			{	
-                this.ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
+                this.ViewState["UserID"] = Session["UserID"];
 				this.ViewState["LoginName"]  = Request.Cookies["LogonInfo"]["LoginName"];
 				if(!CheckPrivilege(PELVAVIO.Common.UserSystem.enumOperation.Add , PELVAVIO.Common.UserSystem.enumResource.Bill))
 				{
 					Response.Write("<script>window.close();</script>");
+					Response.End();
 				}
 			}
 			else
@@ -292,6 +293,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 			ViewState["ShouldPayMoney"] = ShouldPayMoney;
 			ViewState["FreeMoney"] = FreeMoney;
 			lbl_TotalMoney.Text = TotalMoney.ToString("￥#,##.00");
+			if(txt_OtherMoney.Text.Trim() == "")
+			{
+				txt_OtherMoney.Text = "0";
+			}
 			decimal PayMoney = Convert.ToDecimal(txt_OtherMoney.Text.Trim());
 			decimal SpecialPayMoney = CaculateSpecialPrcie(); 
 

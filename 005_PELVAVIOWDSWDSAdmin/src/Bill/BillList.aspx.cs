@@ -13,9 +13,9 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 			// 在此处放置用户代码以初始化页面
 			if(!this.Page.IsPostBack) 
 			{
-				if(Request.Cookies["LogonInfo"] != null )
+				if(Session["UserID"] != null )
 				{
-					this.ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
+					this.ViewState["UserID"] = Session["UserID"];
 					this.ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
 					if(!CheckPrivilege(PELVAVIO.Common.UserSystem.enumOperation.Add , PELVAVIO.Common.UserSystem.enumResource.Bill))
 					{

@@ -18,6 +18,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// 在此处放置用户代码以初始化页面
 			if( !this.Page.IsPostBack )
 			{

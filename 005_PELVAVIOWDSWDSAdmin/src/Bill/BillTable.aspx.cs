@@ -31,9 +31,9 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
             // 在此处放置用户代码以初始化页面
             if (!this.Page.IsPostBack)
             {
-                if (Request.Cookies["LogonInfo"] != null)
+                if (Session["UserID"] != null)
                 {
-                    ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
+                    ViewState["UserID"] = Session["UserID"];
                     ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
 
                     if (this.CheckPrivilege(enumOperation.Read,
@@ -169,6 +169,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Bill
             if (Convert.ToInt32(drp_Area.SelectedValue) != 0)
             {
                 ViewState["Filter"] = "AreaID=" + Convert.ToInt32(drp_Area.SelectedValue); 
+            }
+            else
+            {
+                ViewState["Filter"] = "2>1";
             }
             this.LoadData();
         }

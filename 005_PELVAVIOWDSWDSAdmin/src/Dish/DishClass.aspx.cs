@@ -30,6 +30,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 
         private void Page_Load(object sender, System.EventArgs e)
         {
+            if(Session["UserID"] == null)
+            {
+                Response.Redirect("../Default.aspx");
+            }
             this.ViewState["DishClassID"] = Request.QueryString["DishClassID"];
             this.ViewState["ParentID"] = Request.QueryString["ParentID"];
             this.ViewState["Action"] = Request.QueryString["ActionID"];

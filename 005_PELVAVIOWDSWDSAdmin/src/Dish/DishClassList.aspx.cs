@@ -56,9 +56,9 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
             if (!Page.IsPostBack)
             {
                 //获取当前用户
-                if (Request.Cookies["LogonInfo"] != null)
+                if (Session["UserID"] != null)
                 {
-                    ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
+                    ViewState["UserID"] = Session["UserID"];
                     ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
                     if (!CheckPrivilege(PELVAVIO.Common.UserSystem.enumOperation.Modify, PELVAVIO.Common.UserSystem.enumResource.Dish))
                     {
@@ -279,7 +279,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
                 {
                     System.Data.DataTable DataGridDataTable = WDSManage.GetDishListByDishClass(Convert.ToInt32(ViewState["NowClassID"]));
                     dg_Dish.DataSource = DataGridDataTable;
-                    if (dg_Dish.CurrentPageIndex > dg_Dish.PageCount - 1)
+                    if (dg_Dish.CurrentPageIndex > (DataGridDataTable.Rows.Count - 1) / dg_Dish.PageSize)
                     {
                         dg_Dish.CurrentPageIndex = 0;
                     }
@@ -671,6 +671,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
             {
 
                 dg_Dish.DataSource = DishList;
+                dg_Dish.CurrentPageIndex = 0;
                 dg_Dish.DataBind();
                 hid_RowCount.Value = dg_Dish.Items.Count.ToString();
                 dg_Dish.Visible = true;

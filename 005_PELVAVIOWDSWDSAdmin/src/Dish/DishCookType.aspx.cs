@@ -30,6 +30,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// Bind only on the first request; on postbacks the grid keeps its state, and each
 			// handler rebinds through LoadData after changing the page or edit index.
 			if (!Page.IsPostBack) 

@@ -40,6 +40,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			//此处放置初始化页的用户代码
 			ViewState["DishID"] = Request.QueryString["DishID"];
 			ViewState["Action"] = Request.QueryString["ActionID"];

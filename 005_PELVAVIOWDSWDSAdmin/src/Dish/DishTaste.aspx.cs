@@ -29,6 +29,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Dish
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// First request only; on postback the grid restores its state and handlers call
 			// LoadData after changing page or edit index.
 			if (!Page.IsPostBack) 

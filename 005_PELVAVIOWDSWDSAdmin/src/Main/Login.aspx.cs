@@ -60,6 +60,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Main
 				Admin["LoginName"] = txt_LoginName.Text;
 				Admin["UserName"] = ViewState["UserName"].ToString();
 				Response.Cookies.Add(Admin);
+				Session["UserID"] = ViewState["UserID"];
 				
 				Response.Redirect("MainForm.aspx");
 			}

@@ -13,6 +13,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Main
 	{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// 在此处放置用于初始化页面的用户代码
 		}
 

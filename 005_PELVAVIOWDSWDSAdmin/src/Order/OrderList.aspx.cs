@@ -39,9 +39,9 @@ namespace PELVAVIO.WDS.WDSAdmin.Order
 			if ( !Page.IsPostBack )
 			{
 				//检查合法性
-				if  ( Request.Cookies["LogonInfo"] != null )
+				if  ( Session["UserID"] != null )
 				{
-					ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"]; 
+					ViewState["UserID"] = Session["UserID"]; 
 					ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
 
 					if( !CheckPrivilege(enumOperation.Read , enumResource.Order ) )

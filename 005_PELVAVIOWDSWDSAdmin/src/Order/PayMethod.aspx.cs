@@ -30,6 +30,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Order
 		private CWDSManage WDSManage = new CWDSManage(); 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// On postback the grid is restored from ViewState, so only the first request binds
 			// here.
 			if( !Page.IsPostBack)

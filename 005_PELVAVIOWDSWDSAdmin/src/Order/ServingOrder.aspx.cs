@@ -27,10 +27,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Order
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-            if (Request.Cookies["LogonInfo"] != null)
+            if (Session["UserID"] != null)
             {
                 //得到用户的ID和登陆名
-                ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
+                ViewState["UserID"] = Session["UserID"];
                 ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
 
                 if (!this.CheckPrivilege(enumOperation.Add, enumResource.Order))

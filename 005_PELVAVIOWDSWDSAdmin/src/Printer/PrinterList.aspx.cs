@@ -38,6 +38,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Printer
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if( !Page.IsPostBack)
 			{
 				IntailPage();

@@ -41,10 +41,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		{
 			if (!this.Page.IsPostBack)
 			{
-                if (Request.Cookies["LogonInfo"] != null)
+                if (Session["UserID"] != null)
                 {
                     //得到用户的ID和登陆名
-                    ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
+                    ViewState["UserID"] = Session["UserID"];
                     ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
 
                     // 不具有添加权限就返回主页面
@@ -97,7 +97,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				tempView.RowFilter = ViewState["Filter"].ToString();
 			}
 
-			while (tempView.Count < 15*this.dg_Bill.CurrentPageIndex)
+			while (tempView.Count <= 15*this.dg_Bill.CurrentPageIndex && this.dg_Bill.CurrentPageIndex > 0)
 			{
 				this.dg_Bill.CurrentPageIndex--;
 			}

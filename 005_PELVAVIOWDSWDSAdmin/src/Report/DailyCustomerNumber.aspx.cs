@@ -38,6 +38,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if (!this.Page.IsPostBack)
 			{
 				this.txt_BeginDate.Text = DateTime.Now.AddDays(-7).ToString("yyyy/MM/dd",DateTimeFormatInfo.InvariantInfo);
@@ -179,6 +183,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			GetFilter();
 
 			//加载数据
+			dg_Customer.CurrentPageIndex = 0;
 			LoadData();
 		}
 

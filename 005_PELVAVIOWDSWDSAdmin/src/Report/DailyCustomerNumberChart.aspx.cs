@@ -25,6 +25,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		#region Web 窗体设计器生成的代码
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// 在此处放置用户代码以初始化页面
 		}
 		#endregion
@@ -49,8 +53,6 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			{
 				End=Convert.ToDateTime(Session["EndTime"]).ToString("yyyy/MM/dd",DateTimeFormatInfo.InvariantInfo);
 			}
-
-			Session.Abandon();
 
 			// End is pushed one day ahead and compared with "<", so an end day D gives "OrderDate
 			// < D+1".

@@ -44,6 +44,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// 在此处放置用户代码以初始化页面
 			if (!this.Page.IsPostBack)
 			{
@@ -146,6 +150,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				TheTime=txt_Date.Text.Trim().Replace("'","''");
 			}
 			this.ViewState["Filter"]="OrderDate = '"+ TheTime +"'";
+			dg_Dish.CurrentPageIndex = 0;
 			LoadData();
 		}
 

@@ -24,6 +24,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 		}
 
 		#region Web 窗体设计器生成的代码
@@ -64,9 +68,6 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				// Filtering happens before the total is summed, so every percentage is a share of
 				// the filtered rows, not of all sales.
 				dv.RowFilter=Session["Filter"].ToString();
-				// Abandon ends the whole session after this request, so the saved filter and every
-				// other session value apply to this one render only.
-				Session.Abandon();
 			}
 			pane.Title.Text="每日销售";
 			pane.Fill = new Fill(Color.White, Color.WhiteSmoke, 0f);

@@ -39,6 +39,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// These only fill the date boxes (last 7 days to today). No filter is applied until
 			// Search is clicked. The invariant culture keeps '/' as the separator on any server
 			// culture.
@@ -295,6 +299,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			this.ViewState["Filter"] = "OrderDate >= '" + strBeginDate + "'AND OrderDate <= '" + strFinishDate + "'";
 			// Also kept in Session under "Filter", where the daily takings chart reads it.
 			Session["Filter"] = this.ViewState["Filter"];
+			this.dg_Money.CurrentPageIndex = 0;
 			this.LoadData();
 		}
 

@@ -27,6 +27,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 		}
 
 		#region Web Form 設計工具產生的程式碼

@@ -35,6 +35,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if(!this.Page.IsPostBack)
 			{
 				//取得查詢日期
@@ -98,10 +102,16 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			lbl_RealPayMoney.Text = strIcon;
 
 			
-			// SpecialPayMoney, AbateMoney, FreeMoney and TickMoney must be non-null here, since
-			// Convert.ToDecimal throws on DBNull.
 			if(dv_Detail.Count != 0)
 			{
+				// DBNull is replaced by 0 in the row itself, because Convert.ToDecimal throws on DBNull.
+				foreach(string strColumn in new string[] {"SpecialPayMoney", "AbateMoney", "FreeMoney", "TickMoney"})
+				{
+					if(dv_Detail[0][strColumn] == System.DBNull.Value)
+					{
+						dv_Detail[0][strColumn] = 0;
+					}
+				}
 				decSumMoney = decSumMoney + Convert.ToDecimal(dv_Detail[0]["SpecialPayMoney"]);
 				lbl_SpecialPayMoney.Text = Convert.ToDecimal(dv_Detail[0]["SpecialPayMoney"]).ToString(strSign);
 				// The amount due is bar + kitchen + special pay, before deductions.

@@ -54,6 +54,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if (! Page.IsPostBack)
 			{
 				Frame.Visible = false;
@@ -257,6 +261,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		private void cmd_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			GetFilter();
+			dg_Money.CurrentPageIndex = 0;
 			LoadData();
 		}
 

@@ -20,6 +20,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if (! Page.IsPostBack)
 			{
 				// A missing OrderID converts to 0, and non-numeric text throws. The ID is kept in

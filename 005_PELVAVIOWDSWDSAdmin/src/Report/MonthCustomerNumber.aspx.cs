@@ -51,6 +51,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if (!Page.IsPostBack)
 			{
 				//装入报表数据
@@ -174,6 +178,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void drp_Year_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			dg_Customer.CurrentPageIndex = 0;
 			if(drp_Year.SelectedValue != "0")
 			{
 				// OrderDate is compared as "yyyy/MM" text. "/00" sorts below month 01 and "/13"
@@ -189,7 +194,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				ViewState["Filter"] ="";
 				LoadData();
 			}		
-			// The chart page reads this value and then abandons the session.
+			// The chart page reads this value.
 			Session["FilterYear"] = ViewState["Filter"];
 		}
 		

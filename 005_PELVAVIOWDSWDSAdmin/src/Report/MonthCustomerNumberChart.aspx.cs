@@ -32,6 +32,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 		}
 
 		private void ZedGraphWebControl_RenderGraph(System.Drawing.Graphics g, ZedGraph.GraphPane pane)
@@ -42,9 +46,6 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			{
 				dv.RowFilter=Session["FilterYear"].ToString();
 			}
-			// This ends the whole session, not just the filter. A later draw shows all months
-			// unless a year is chosen again.
-			Session.Abandon();
 			dv.Sort="OrderDate ASC";
 
 			//客流数量

@@ -36,6 +36,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if (!this.Page.IsPostBack)
 			{
 				Frame.Visible = false;
@@ -272,12 +276,14 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		private void drp_Year_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			GetFilter();
+			dg_Dish.CurrentPageIndex = 0;
 			LoadData();
 		}
 
 		private void drp_Month_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			GetFilter();
+			dg_Dish.CurrentPageIndex = 0;
 			LoadData();		
 		}
 	}

@@ -22,6 +22,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 		}
 
 		override protected void OnInit(EventArgs e)
@@ -56,8 +60,6 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		/// <summary>
 		/// Uses the range stored by the report page, or a fixed all-dates range if none is stored.
-		/// The session is abandoned after it is read, so a later render falls back to all dates
-		/// until the report page stores a range again.
 		/// </summary>
 		private void ZedGraphWebControl_RenderGraph(System.Drawing.Graphics g, ZedGraph.GraphPane pane)
 		{
@@ -66,7 +68,6 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			if(Session["BeginTime"]!=null&Session["EndTime"]!=null)
 			{
 				micds = miscomm.GetTimeSpanDish(Session["BeginTime"].ToString(),Session["EndTime"].ToString()).DefaultView;
-				Session.Abandon();
 			}
 			else
 			{

@@ -31,6 +31,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			//在此处放置用户代码以初始化页面
 			if(!Page.IsPostBack)
 			{
@@ -368,6 +372,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void drp_Year_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			this.dg_Money.CurrentPageIndex = 0;
 			this.LoadData();
 		}
 

@@ -24,9 +24,9 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			//检察登录状态和权限
-			if(Request.Cookies["LogonInfo"]!=null)
+			if(Session["UserID"]!=null)
 			{
-				ViewState["UserID"]=Request.Cookies["LogonInfo"]["UserID"];
+				ViewState["UserID"]=Session["UserID"];
 				ViewState["LoginName"]=Request.Cookies["LogonInfo"]["LoginName"];
 
 				if(!CheckPrivilege(PELVAVIO.Common.UserSystem.enumOperation.Read, PELVAVIO.Common.UserSystem.enumResource.Report))

@@ -36,6 +36,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if(!this.Page.IsPostBack)
 			{
 				this.txt_BeginDate.Text = System.DateTime.Now.AddDays(-84).ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo);
@@ -254,6 +258,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void cmd_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			this.dg_Customer.CurrentPageIndex = 0;
 			this.LoadData();
 		}
 

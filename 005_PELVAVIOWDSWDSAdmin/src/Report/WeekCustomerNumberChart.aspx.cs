@@ -38,6 +38,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 		}
 
 		private void CheckDate(ref string BeginDate,ref string EndDate)
@@ -106,9 +110,6 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				StrBeginDate = System.Convert.ToDateTime(HttpContext.Current.Session["BeginTime"]).ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo);
 			if(HttpContext.Current.Session["EndTime"] != null  && HttpContext.Current.Session["EndTime"].ToString() != "")
 				StrEndDate = System.Convert.ToDateTime(HttpContext.Current.Session["EndTime"]).ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo);
-			// The session values are read above, before this line. Once the session is abandoned,
-			// a later render without a new filter falls back to the default range.
-			HttpContext.Current.Session.Abandon();
 			// This is the same whole-week widening as on the report page. Both copies must change
 			// together to keep the table and the chart in step.
 			this.CheckDate(ref StrBeginDate,ref StrEndDate);

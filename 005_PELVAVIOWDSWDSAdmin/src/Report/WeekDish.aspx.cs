@@ -36,6 +36,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e) 
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if(!this.Page.IsPostBack)
 			{
 				this.txt_BeginDate.Text = System.DateTime.Now.AddDays(-7).ToString("yyyy/MM/dd",System.Globalization.DateTimeFormatInfo.InvariantInfo);
@@ -262,6 +266,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 		{
 			// GetFilter runs first so LoadData queries the newly entered dates.
 			this.GetFilter();
+			this.dg_Dish.CurrentPageIndex = 0;
 			this.LoadData();
 
 		}

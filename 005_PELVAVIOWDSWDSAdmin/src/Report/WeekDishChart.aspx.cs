@@ -19,6 +19,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 		}
 
 		protected override void OnInit(EventArgs e)
@@ -67,10 +71,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 			//时间段从查询页面获得
 			if(Session["BeginTime"] != null && Session["EndTime"] != null)
 			{
-				// Ending the session after reading the period means a later render no longer finds
-				// these keys, so it takes the fixed range below.
 				dvDish = mReport.GetTimeSpanDish(Session["BeginTime"].ToString(), Session["EndTime"].ToString()).DefaultView;
-				Session.Abandon();
 			}
 			else
 			{

@@ -27,6 +27,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if(!Page.IsPostBack)
 			{
 				// The first load asks for the 84 days (12 weeks) up to today. CheckDate then
@@ -319,6 +323,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 
 		private void cmd_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			dg_Money.CurrentPageIndex = 0;
 			LoadData();
 		}
 

@@ -22,6 +22,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 		}
 		
 		/// <summary>
@@ -123,10 +127,6 @@ namespace PELVAVIO.WDS.WDSAdmin.Report
 				DateTime NewDate = Convert.ToDateTime(Session["EndTime"]);
 				EndDate = NewDate.ToString("yyyy/MM/dd" , DateTimeFormatInfo.InvariantInfo);
 			}
-			// This drops the whole session, not just the range. A later render that is not given
-			// new values falls back to the defaults.
-			Session.Abandon();
-
 			this.CheckDate(ref BeginDate , ref EndDate);
 			DataTable dtWeek = Report.GetWeekList(BeginDate , EndDate );
 			dtWeek.Columns.Add("RealPayMoney" , System.Type.GetType("System.Decimal"));

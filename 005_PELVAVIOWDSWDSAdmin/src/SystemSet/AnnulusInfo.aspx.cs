@@ -35,6 +35,10 @@ namespace PELVAVIO.WDS.WDSAdmin.SystemSet
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// Filling only on the first request keeps posted selections from being reset before
 			// cmd_Add_Click reads them.
 			if(!Page.IsPostBack)

@@ -20,6 +20,10 @@ namespace PELVAVIO.WDS.WDSAdmin.SystemSet
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// If the confirm dialog is cancelled it returns false, which stops the postback, so a
 			// backup runs only after the user agrees.
 			cmd_Backup.Attributes.Add("onclick" , "return confirm('您确定要备份数据库吗？');");

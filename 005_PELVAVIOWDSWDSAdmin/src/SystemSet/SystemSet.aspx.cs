@@ -64,9 +64,9 @@ namespace PELVAVIO.WDS.WDSAdmin.SystemSet
 		{
             if (!this.Page.IsPostBack)
             {
-                if (Request.Cookies["LogonInfo"] != null)
+                if (Session["UserID"] != null)
                 {
-                    ViewState["UserID"] = Request.Cookies["LogonInfo"]["UserID"];
+                    ViewState["UserID"] = Session["UserID"];
                     ViewState["LoginName"] = Request.Cookies["LogonInfo"]["LoginName"];
                     if (!CheckPrivilege(enumOperation.Modify, enumResource.System))
                     {

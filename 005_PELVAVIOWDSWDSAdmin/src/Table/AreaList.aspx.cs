@@ -29,6 +29,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// No caching, so the browser asks for the list again instead of showing an old copy.
 			Response.Cache.SetCacheability(HttpCacheability.NoCache);
 			if(!Page.IsPostBack)

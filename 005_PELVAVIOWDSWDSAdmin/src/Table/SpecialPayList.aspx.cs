@@ -37,6 +37,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
       
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			// Dropdowns and grid are bound only on the first request. On postbacks they come back
 			// from view state, and each handler rebinds the grid itself, so the user's selections
 			// and edit row are kept.
@@ -293,6 +297,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
         //在DataGrid中点击更新的时触发的事件
         public void dg_SpecialPay_Update(object source,DataGridCommandEventArgs e) 
         {
+            if(!Page.IsValid) return;
             structSpecialPay structSpecialPay = new structSpecialPay();
             //得到修改后的值，并进行修改
             structSpecialPay.SpecialPayID = Convert.ToInt32(dg_SpecialPay.DataKeys[e.Item.ItemIndex]);
@@ -312,8 +317,8 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
             }
 
             TextBox txt_Control = (TextBox)e.Item.Cells[2].FindControl("txt_SpecialPayPrice_DG");
-            // Convert.ToDecimal uses the current culture and throws FormatException for blank or
-            // non-numeric text such as "abc".
+            // The edit row's validators refuse blank or non-numeric text, on which Convert.ToDecimal
+            // would throw.
             structSpecialPay.SpecialPayPrice = Convert.ToDecimal (txt_Control.Text);
 
             txt_Control = (TextBox)e.Item.Cells[4].FindControl("txt_FreeLimit_DG");
@@ -338,8 +343,7 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
             structSpecialPay structSpecialPay = new structSpecialPay();
             structSpecialPay.TableID = Convert.ToInt32(drp_Table.SelectedValue);
             structSpecialPay.SpecialPayTypeID = Convert.ToInt32(drp_SpecialPayType.SelectedValue);
-            // The add row's validators refuse a blank or non-numeric price and a non-numeric
-            // allowance; a blank allowance still throws, as in the grid update.
+            // The add row's validators refuse a blank or non-numeric price or allowance.
             structSpecialPay.SpecialPayPrice = Convert.ToDecimal (this.txt_Price.Text.Trim());
             structSpecialPay.Present = txt_Present.Text.Trim();
             structSpecialPay.FreeLimit = Convert.ToDecimal(this.txt_FreeLimit.Text.Trim());

@@ -34,6 +34,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			ViewState["TableID"] = Request.QueryString["TableID"];
 			ViewState["Action"] = Request.QueryString["ActionID"];
 			if(!Page.IsPostBack)

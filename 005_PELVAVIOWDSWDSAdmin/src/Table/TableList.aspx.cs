@@ -42,9 +42,9 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 		#region Define Event
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			if(Request.Cookies["LogonInfo"] != null)
+			if(Session["UserID"] != null)
 			{
-				ViewState["UserID"]		= Request.Cookies["LogonInfo"]["UserID"];
+				ViewState["UserID"]		= Session["UserID"];
 				ViewState["LoginName"]	= Request.Cookies["LogonInfo"]["LoginName"]; 
 				if(CheckPrivilege(UserSystem.enumOperation.Read, UserSystem.enumResource.Table) == false)
 				{
@@ -271,6 +271,10 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 
 		public void dg_Table_Delete(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
+			if(!CheckPrivilege(UserSystem.enumOperation.Delete, UserSystem.enumResource.Table))
+			{
+				return;
+			}
 			int nDele_TableID;
 			nDele_TableID = Convert.ToInt32(dg_Table.DataKeys[e.Item.ItemIndex]);
 			WDSManage.DeleteTable(nDele_TableID);
@@ -345,6 +349,11 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 		}
 		private void cmd_DeleteAll_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+			if(!CheckPrivilege(UserSystem.enumOperation.Delete, UserSystem.enumResource.Table))
+			{
+				return;
+			}
+			int nDeleted = 0;
 			for(int i=0;i<dg_Table.Items.Count;i++)
 			{
 				CheckBox ckb_Delete;
@@ -354,9 +363,13 @@ namespace PELVAVIO.WDS.WDSAdmin.Table
 					int nDele_TableID;
 					nDele_TableID = Convert.ToInt32(dg_Table.Items[i].Cells[0].Text);
 					WDSManage.DeleteTable(nDele_TableID);
+					nDeleted++;
 				}
 			}
-			CheckDelete();
+			if((nDeleted == dg_Table.Items.Count)&&(dg_Table.CurrentPageIndex != 0))
+			{
+				dg_Table.CurrentPageIndex--;
+			}
 			LoadData();
 		}
 	}

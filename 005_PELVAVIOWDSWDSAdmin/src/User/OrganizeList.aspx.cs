@@ -31,6 +31,10 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			if (!this.Page.IsPostBack)
 			{
 				LoadData();

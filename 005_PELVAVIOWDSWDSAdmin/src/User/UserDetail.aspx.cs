@@ -43,6 +43,10 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(Session["UserID"] == null)
+			{
+				Response.Redirect("../Default.aspx");
+			}
 			ViewState["ModifyUserID"]	= Request.QueryString["UserID"];
 			ViewState["Action"]			= Request.QueryString["ActionID"];
 			if(!Page.IsPostBack)
@@ -108,7 +112,8 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 			UserSystem.structUser User= UserManage.GetUser(Convert.ToInt32(ViewState["ModifyUserID"]));
 			txt_UserName.Text = User.UserName;
 			txt_LoginName.Text = User.LoginName;
-			ViewState["OldPassword"] = User.LoginPassword;
+			Session["OldPassword"] = User.LoginPassword;
+			User.LoginPassword = "";
 			DataTable dtbUserRole = UserManage.GetUserRole(Convert.ToInt32(ViewState["ModifyUserID"]));
 			for(int i=0;i<dtbUserRole.Rows.Count;i++)
 			{
@@ -202,7 +207,7 @@ namespace PELVAVIO.WDS.WDSAdmin.User
 
 		private void ModifyUser()
 		{
-			int nReturnNumber = UserManage.ModifyUser((UserSystem.structUser) ViewState["User"],(DataTable)ViewState["Role"], (DataTable)ViewState["Organize"],ViewState["OldPassword"].ToString());
+			int nReturnNumber = UserManage.ModifyUser((UserSystem.structUser) ViewState["User"],(DataTable)ViewState["Role"], (DataTable)ViewState["Organize"],Session["OldPassword"].ToString());
 			Prmopt(nReturnNumber);
 		}
 
