@@ -27,8 +27,7 @@ namespace PELVAVIO.Common.UserSystem
         /// <returns>部门ID</returns>
         internal int AddOrganize(structOrganize OrganizeObj)
         {
-            // Returns the new department ID, or 0 when the insert failed, because the data layer
-            // logs the error and swallows it.
+            // Returns the new department ID; a failed insert throws its prompt from the data layer.
             COrganizeDataAccess DataAccessObj = new COrganizeDataAccess();
             return DataAccessObj.InsertOrganize(OrganizeObj);
         }
@@ -122,14 +121,12 @@ namespace PELVAVIO.Common.UserSystem
         internal void AddUserToOrganize(int nOrganizeID, DataTable DataTableUser)
         {
             COrganizeDataAccess DataAccessObj = new COrganizeDataAccess();
-            // The table passed in by the caller is replaced here with the department's current
-            // users, so the argument's contents are never read.
-            DataTableUser = ReadOrganizeUserList(nOrganizeID);
+            // The users passed in are checked against the department's current users.
+            DataTable DataTableOrganizeUser = ReadOrganizeUserList(nOrganizeID);
             for (int i = 0; i < DataTableUser.Rows.Count; i++)
             {
-                // The filter matches a user only if a row with that UserID has Visible=1. Rows
-                // that are not visible are inserted again.
-                if (DataTableUser.Select("UserID = " +
+                // A user is copied unless the department already has it with Visible=1.
+                if (DataTableOrganizeUser.Select("UserID = " +
                     Convert.ToInt32(DataTableUser.Rows[i]["UserID"]) + " AND Visible=1").Length == 0)
                 {
                     DataAccessObj.InsertOrganizeUser(nOrganizeID, 

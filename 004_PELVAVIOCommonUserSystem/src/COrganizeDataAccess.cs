@@ -68,7 +68,7 @@ namespace PELVAVIO.Common.UserSystem
             {
                 CUserErrorProcess.WriteIntoEventLog(e.Message, this.GetType().ToString(), "InsertOrganize");
             }
-            // 0 is returned when the insert failed. The error is logged, not raised.
+            // A failed insert is logged, then WriteIntoEventLog throws its prompt.
             return nOrganizeID;
         }
         #endregion
@@ -150,7 +150,7 @@ namespace PELVAVIO.Common.UserSystem
         {
             try
             {
-                // Failures here are only logged, so a caller's loop carries on silently.
+                // A failure is logged and thrown as its prompt, which stops a caller's loop.
                 CSqlHelper.ExecuteNonQuery(m_ConnectionString, "U_OrganizeUserInsert",
                                                                     nOrganizeID, nUserID, UserOrganizeGradeID);
             }

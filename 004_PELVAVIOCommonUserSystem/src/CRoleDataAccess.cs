@@ -116,8 +116,7 @@ namespace PELVAVIO.Common.UserSystem
             }
             catch (Exception e)
             {
-                // The log uses the name "DeleteRoleUser", and failures are not raised to the
-                // caller.
+                // The log uses the name "DeleteRoleUser", which is also thrown as the prompt.
                 CUserErrorProcess.WriteIntoEventLog(e.Message, this.GetType().ToString(), "DeleteRoleUser");
             }
         }

@@ -121,8 +121,6 @@ namespace PELVAVIO.Common.UserSystem
                 DataAccessObj.DeleteUser(nUserID);
                 CUserErrorProcess.WriteIntoEventLog(ex.Message, this.GetType().ToString(), "AddUser");
             }
-            // After a failure the user ID from the insert is still returned, even though the row
-            // was deleted.
             return nUserID;
         }
         #endregion
@@ -169,7 +167,8 @@ namespace PELVAVIO.Common.UserSystem
             }
             catch (Exception ex)
             {
-                // Errors are only logged. Changes made before the failure are not undone.
+                // The error is logged and thrown as its prompt. Changes made before the failure
+                // are not undone.
                 CUserErrorProcess.WriteIntoEventLog(ex.Message, this.GetType().ToString(), "ModifyUser");
             }
             return UserObj.UserID;
