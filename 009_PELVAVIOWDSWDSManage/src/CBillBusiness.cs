@@ -156,8 +156,7 @@ namespace PELVAVIO.WDS.WDSManage
 				// If any step throws, the bill row is deleted. With nBillID still 0 this deletes
 				// ID 0. Order status and table changes made before the failure are not reversed.
 				BillDA.DeleteBill(nBillID);
-				// The error is only logged. The ID is still returned, so a nonzero result does not
-				// prove the bill was kept.
+				// WriteError logs the error and throws its prompt, so no bill ID is returned.
 				CErrorProcess.WriteError(exp.Message, this.GetType().ToString(), "AddBill"); 
 			}
 			return nBillID;

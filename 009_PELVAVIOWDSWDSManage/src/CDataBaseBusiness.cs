@@ -78,7 +78,7 @@ namespace PELVAVIO.WDS.WDSManage
                 // initialize the file.
                 sqlRes.FileNumber = 1; 
                 // ReplaceDatabase overwrites the existing WDS database. Open connections to it can
-                // make the restore fail, and that failure is only logged.
+                // make the restore fail; WriteError logs that failure and throws its prompt.
                 sqlRes.ReplaceDatabase = true; 
 				sqlRes.SQLRestore(sqlServer);            
 			}

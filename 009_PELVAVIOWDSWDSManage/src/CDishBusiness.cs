@@ -152,6 +152,8 @@ namespace PELVAVIO.WDS.WDSManage
 					DishObj.DishStatus.DishStatusID = Convert.ToInt32(row[0]["DishStatusID"]);
 					//菜品状态名称
 					DishObj.DishStatus.DishStatusName = row[0]["DishStatusName"].ToString();
+					//菜品规格
+					DishObj.Specification = Convert.ToInt32(row[0]["Specification"]);
 					//是否参与打折
 					DishObj.Abate = Convert.ToInt32(row[0]["Abate"]);
 				}

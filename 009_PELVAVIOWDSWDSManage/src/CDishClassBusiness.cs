@@ -94,8 +94,7 @@ namespace PELVAVIO.WDS.WDSManage
             {
                 CErrorProcess.WriteError(e.Message, this.GetType().ToString(), "ModifyDishClass");
             }
-            // The incoming ID is returned even if the update or printer steps failed and were only
-            // logged.
+            // A failed update or printer step is thrown as its prompt by WriteError.
             return DishClassObj.DishClassID;
         }
 

@@ -213,7 +213,8 @@ namespace PELVAVIO.WDS.WDSManage
                 objCOrderDataAccess.UpdateOrderCode(nOrderID, sOrderCode);
 
                 // Opening the table and linking it to the new order happen before any dish is
-                // saved, so a failure in the dish loop leaves the table open with this order ID.
+                // saved; on a failure in the dish loop, deleting the order (OrderDelete) frees the
+                // table that holds it.
                 CTableBusiness objCTableBusiness = new CTableBusiness();
                 objCTableBusiness.ModifyTableStatus(OrderObj.TableID, enumTableStatus.Full);
                 objCTableBusiness.SetTableOrder(OrderObj.TableID, nOrderID);
@@ -261,7 +262,7 @@ namespace PELVAVIO.WDS.WDSManage
             {
                 COrderDataAccess objCOrderDataAccess = new COrderDataAccess();
                 // The order row is updated before the dishes. If a dish insert fails, the order
-                // and the earlier dishes stay saved, and the error is only logged.
+                // and the earlier dishes stay saved, and the error is thrown as its prompt.
                 objCOrderDataAccess.UpdateOrder(OrderObj);
 
                 for (int i = 0; i < DataTableOrderDetail.Rows.Count; i++)
@@ -629,11 +630,11 @@ namespace PELVAVIO.WDS.WDSManage
         /// <returns>是否成功</returns>
         internal bool Hasten(structOrder OrderObj, DataTable DataTableOrderDetail)
         {
-            // Hurrying saves the order with the hurry status and prints kitchen slips only; no
-            // customer slip is printed.
+            // Hurrying saves the order with the hurry status (its stored dishes stay as they are)
+            // and prints kitchen slips only; no customer slip is printed.
             OrderObj.OrderStatus.OrderStatusID = Convert.ToInt32(enumOrderStatus.Hastened);
 
-            ModifyOrder(OrderObj, DataTableOrderDetail);
+            new COrderDataAccess().UpdateOrder(OrderObj);
 
             PrinterClassOrder("催菜", OrderObj.OrderCode, OrderObj.TableID, OrderObj.PersonCount, OrderObj.UserID,
                 OrderObj.TotalPrice, DataTableOrderDetail);

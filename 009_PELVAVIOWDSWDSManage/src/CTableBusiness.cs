@@ -91,8 +91,7 @@ namespace PELVAVIO.WDS.WDSManage
                 if (DataTableTable.Rows.Count != 0)
                 {
                     TableObj.TableID = Convert.ToInt32(DataTableTable.Rows[0]["TableID"]);
-					// TableCode is filled from the TableID column, not from a TableCode column.
-					TableObj.TableCode = DataTableTable.Rows[0]["TableID"].ToString();
+					TableObj.TableCode = DataTableTable.Rows[0]["TableCode"].ToString();
                     TableObj.TableName = Convert.ToString(DataTableTable.Rows[0]["TableName"]);
                     // Writes through Area directly, so Area must be a value type or already built
                     // by the structTable constructor.

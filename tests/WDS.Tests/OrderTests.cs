@@ -77,6 +77,14 @@ namespace WDS.Tests
 
 			Assert.True(PrintedPdf.Wait(dtStart, OrderObj.OrderCode, TableObj.TableName), "customer ticket");
 			Assert.True(PrintedPdf.Wait(dtStart, "上菜", TableObj.TableName, "宫保鸡丁", "清蒸"), "kitchen ticket");
+
+			// An order whose line can't be stored is refused and leaves its table free.
+			int nBadTableID = NewTable(1);
+			DataTable dtBad = OrderLines((int)enumOrderDetailStatus.Printed, 1);
+			dtBad.Rows[0]["DishPrice"] = "x";
+			Assert.ThrowsAny<Exception>(() => m_Manage.AddNewOrder(NewOrder(nBadTableID, 28m), dtBad));
+			Assert.Equal(enumTableStatus.Free, m_Manage.GetTableDetail(nBadTableID).TableStatus);
+			Assert.Equal(0, m_Manage.GetTableDetail(nBadTableID).CurrentOrderID);
 		}
 
 		[Fact]
@@ -103,6 +111,11 @@ namespace WDS.Tests
 			Assert.Equal(2, dtLines.Select("OrderDetailStatusID = 4").Length);
 			Assert.Equal((int)enumOrderStatus.Ordered, m_Manage.GetOrderDetailByOrderID(nOrderID).OrderStatus.OrderStatusID);
 			Assert.True(PrintedPdf.Wait(dtStart, "青岛啤酒"), "kitchen ticket");
+
+			// Hurrying the sent order keeps its two lines.
+			m_Manage.Hasten(m_Manage.GetOrderDetailByOrderID(nOrderID), m_Manage.GetClientOrderDetail(nOrderID));
+			Assert.Equal(2, m_Manage.GetOrderDetailList(nOrderID).Rows.Count);
+			Assert.Equal((int)enumOrderStatus.Hastened, m_Manage.GetOrderDetailByOrderID(nOrderID).OrderStatus.OrderStatusID);
 		}
 
 		[Fact]
