@@ -98,12 +98,13 @@ namespace PELVAVIO.WDS.WDSClient
 					//则完成所有菜式类别(菜式类别下面的子菜式类别)的展现
 					//创建菜式类别(菜式类别下面的子菜式类别)按钮
 					Button btn_TempBox=new Button();
-					btn_TempBox.Size=new System.Drawing.Size(60, 22);
+					btn_TempBox.Size=new System.Drawing.Size(48, 22);
 					panel_DishClass.Controls.Add(btn_TempBox);
 					//调整菜式类别(菜式类别下面的子菜式类别)按钮位置,确保菜式类别(菜式类别下面的子菜式类别)列表为五列
 					int nLocationX,nLocationY;
-					// Five cells 60 px wide and 22 px high. For i=6 the button goes at (70, 32).
-					nLocationX=(i%5)*60+10;
+					// Five cells 48 px wide and 22 px high fill the 240 px panel. For i=6 the button
+					// goes at (48, 32).
+					nLocationX=(i%5)*48;
 					nLocationY=(i/5)*22+10;
 					btn_TempBox.Location=new Point(nLocationX, nLocationY);
 					//把菜式类别(菜式类别下面的子菜式类别)的名称绑定到按钮的文本
@@ -142,7 +143,9 @@ namespace PELVAVIO.WDS.WDSClient
 			{
 				// A class with no dishes switches m_nDishClassID to its first child class and
 				// tries again. This repeats down the tree until a class has dishes or no children.
-				// The change to m_nDishClassID stays.
+				// The change to m_nDishClassID stays. The list is emptied first, so a class
+				// without dishes shows none.
+				listview_Dish.Items.Clear();
 				if(panel_DishClass.Visible)
 				{
 					DataView dvDishClass=CData.DataTableDishClass.DefaultView;

@@ -103,10 +103,15 @@ namespace PELVAVIO.WDS.WDSClient
 		private void GetUserListCallback(IAsyncResult IAsyncResultObj)
 		{
 			WDSWebServiceManage ws=(WDSWebServiceManage)IAsyncResultObj.AsyncState;
-			// ValueMember "UserID" is what pic_Login_Click reads back through SelectedValue.
-			cb_User.DataSource=ws.EndGetUserList(IAsyncResultObj).Tables[0];
-			cb_User.DisplayMember="LoginName";
-			cb_User.ValueMember="UserID";
+			System.Data.DataTable dtUser=ws.EndGetUserList(IAsyncResultObj).Tables[0];
+			// The download ends on a worker thread, so the list is bound on the form's own thread.
+			cb_User.BeginInvoke((MethodInvoker)delegate
+			{
+				// ValueMember "UserID" is what pic_Login_Click reads back through SelectedValue.
+				cb_User.DataSource=dtUser;
+				cb_User.DisplayMember="LoginName";
+				cb_User.ValueMember="UserID";
+			});
 		}
 
 		private void GetTableList()

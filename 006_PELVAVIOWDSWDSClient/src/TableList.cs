@@ -326,6 +326,7 @@ namespace PELVAVIO.WDS.WDSClient
 			if (rdo_All.Checked)
 			{
 				m_ReadDataBase = true;
+				m_nNowPage = 0;
 				m_TableStatus = WDSWebService.enumTableStatus.All;
 				BindTable();
 			}
@@ -336,6 +337,7 @@ namespace PELVAVIO.WDS.WDSClient
 			if (rdo_Free.Checked)
 			{
 				m_ReadDataBase = true;
+				m_nNowPage = 0;
 				m_TableStatus = WDSWebService.enumTableStatus.Free;
 				BindTable();
 			}
@@ -374,6 +376,7 @@ namespace PELVAVIO.WDS.WDSClient
 						break;
 					}
 				}
+				m_nNowPage = 0;
 				BindTable();
 			}
 		}
