@@ -360,13 +360,18 @@ namespace WDSDataBaseInstall
 				
 				
 				process.StartInfo.FileName="osql.exe ";
-				process.StartInfo.Arguments=string.Format("-U \"{0}\" -P \"{1}\" -d \"{2}\" -i \"{3}\"",strUid,strPwd,strBaseName,strSqlFilePath);
+				process.StartInfo.Arguments=string.Format("-S \"{4}\" -U \"{0}\" -P \"{1}\" -d \"{2}\" -i \"{3}\"",strUid,strPwd,strBaseName,strSqlFilePath,this.txt_ServerName.Text.Trim());
 				process.StartInfo.WindowStyle=ProcessWindowStyle.Hidden;
 				process.Start();
 				// Waits for the table script to finish before the config files are rewritten and
-				// success is reported.
+				// success is reported; a script that fails is reported as a failure.
 				process.WaitForExit();
+				int nExitCode=process.ExitCode;
 				process.Close();
+				if(nExitCode!=0)
+				{
+					throw new Exception("osql.exe 执行 WDS.sql 失败（返回 "+nExitCode+"）");
+				}
 
 				this.ModifyWebConfig();
 				this.Timer.Enabled=false;											//结束进度条

@@ -114,6 +114,17 @@ namespace WDS.Tests
 
 			Assert.Equal("示例无线餐饮管理平台数据安装向导", Install(strRoot, "", "wds"));
 			Assert.True(Service.GetTableDetail(5).CurrentOrderID != 0, "nothing installed");
+			// Without its table script the install is reported as failed.
+			string strScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WDS.sql");
+			File.Move(strScript, strScript + ".away");
+			try
+			{
+				Assert.Equal("示例无线餐饮管理平台数据安装向导", Install(strRoot, "localhost", "wds"));
+			}
+			finally
+			{
+				File.Move(strScript + ".away", strScript);
+			}
 			Assert.Equal("成功！", Install(strRoot, "localhost", "wds"));
 
 			Assert.Equal(0, Service.GetTableDetail(5).CurrentOrderID);
